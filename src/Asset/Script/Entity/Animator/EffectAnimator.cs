@@ -1,0 +1,14 @@
+using UnityEngine;
+using sch;
+using rennotia;
+using utillity;
+
+using behavior;
+
+public class EffectAnimator : BasicSpine
+{
+  public override void onStart(IAnimationFuction _spinefuction)
+  {
+    base.onStart(_spinefuction);
+  }
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+using sch;
+using rennotia;
+using utillity;
+
+using Spine;
+
+public class MonsterAnimator : BasicSpine
+{
+}

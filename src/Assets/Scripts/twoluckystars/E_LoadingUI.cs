@@ -1,0 +1,123 @@
+using UnityEngine;
+
+using define;
+using global;
+using rennotia;
+using utillity;
+
+
+public class E_LoadingUI : Entity {
+
+	[SerializeField] private UISprite		vLodingSpirte	= null;
+	[SerializeField] private UILabel		vLodingLabel	= null;
+
+	private int								vLoingLabelValue	= 0;
+
+	private Timer							vLoadingStartTimer	= new Timer();
+
+	private int								vLoingSpriteValue	= 1;
+
+
+
+	public override void init () {
+		base.init ();
+
+		vType = define.EntityType.lodingui;
+	}
+
+	public override void pushGameData()
+	{
+		base.pushGameData ();
+	}
+
+	public override void removeGameData()
+	{
+		base.removeGameData ();
+	}
+
+	public override void enterLayer () {
+		base.enterLayer ();
+		onStart ();
+	}
+
+	public override void outLayer () {
+		base.outLayer ();
+		onFinish ();
+	}
+
+	public override void setLayer () {
+		base.setLayer ();
+	}
+
+	public void onStart()
+	{
+		vLoingSpriteValue = 1;
+		vLoingLabelValue = 0;
+
+		vLoadingStartTimer.onStartTimer(1.0f,LoadingStart);
+	
+	}
+	
+	public void onFinish()
+	{
+		vLoingSpriteValue = 1;
+		vLoingLabelValue = 0;
+	}
+
+	public override void OnEnable ()
+	{
+		
+	}
+	
+	public override void OnDisable ()
+	{
+		
+	}
+	private void LoadingStart()
+	{
+		doLoadingSprite(vLoingSpriteValue);
+
+		doLoadingLabel(vLoingLabelValue);
+
+		vLoadingStartTimer.onStartTimer(1.0f,LoadingStart);
+	}
+	private void doLoadingSprite(int _SpriteValue){
+		int SpriteValue = _SpriteValue;
+
+
+		vLodingSpirte.spriteName =   sFunction.toString ("loading_0{0}",SpriteValue);
+		
+		if(SpriteValue < 7) 	vLoingSpriteValue++;
+		else 					vLoingSpriteValue = 1;
+	}
+
+	private void doLoadingLabel(int _LabelValue) {
+
+		int LabelValue = _LabelValue;
+		switch(LabelValue) {
+	   
+		case 0:
+			vLodingLabel.text = "LOADING";
+			break;
+		case 1:
+			vLodingLabel.text = "LOADING.";
+			break;
+		case 2:
+			vLodingLabel.text = "LOADING..";
+			break;
+		case 3:
+			vLodingLabel.text = "LOADING...";
+			break;
+		}
+		if(LabelValue < 3)	vLoingLabelValue++;
+		else				vLoingLabelValue = 0;
+	}
+
+	public override void onUpdateFromLayer () {
+
+		vLoadingStartTimer.updateTimer (sValue.gWorldTime);
+	}
+	
+	public override void onLateUpdateFromLayer () {
+	}
+}

@@ -1,0 +1,52 @@
+using UnityEngine;
+using utillity;
+using define;
+using rennotia;
+namespace behavior
+{
+    public class Action51008 : EffectAction
+    {
+
+
+        public Action51008()
+        {
+        }
+
+        public override void onStart(Entity _me, Entity _from, Entity _to)
+        {
+            base.onStart(_me, _from, _to);
+
+            // 일단은 여기서 실행..
+            StartEffect();
+        }
+
+        public override void onFinish()
+        {
+            base.onFinish();
+
+        }
+
+        private void StartEffect()
+        {
+            SkillEffect();
+        }
+
+        private void SkillEffect()
+        {
+            E_Unit vMe = vFrom.GetComponent<E_Unit>();
+        }
+
+        public override bool onActionUpdate(GameObject _me, GameObject _target, float deltaTime)
+        {
+            bool b = base.onActionUpdate(_me, _target, deltaTime);
+            return b;
+        }
+
+        public override bool onActionLateUpdate(GameObject _me, GameObject _target, float deltaTime)
+        {
+            bool b = base.onActionLateUpdate(_me, _target, deltaTime);
+
+            return b;
+        }
+    }
+} // namespace behavior

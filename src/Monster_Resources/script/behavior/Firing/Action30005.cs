@@ -1,0 +1,184 @@
+using UnityEngine;
+using ShakeIt;
+using utillity;
+using define;
+using rennotia;
+
+namespace behavior
+{
+    public class Action30005 : FiringAction
+    {
+        private E_Unit vUnit = null;
+        private E_Monster vMonster = null;
+        private System.Action<float> vfUpdate = null;
+
+        public Action30005()
+        {
+        }
+
+        public override void onStart(Entity _me, Entity _from, Entity _to)
+        {
+            base.onStart(_me, _from, _to);
+
+            switch(vFiring.fromType)
+            {
+                case E_Firing.FromType.unit:
+
+                        Vector<Entity> eList = LayerMgr.instance.getEntityList(EntityType.unit);
+                        E_Unit entity = eList.get(0) as E_Unit;
+
+                        if (null != entity)
+                        {
+                            vUnit = entity;
+                        }
+
+                        vfUpdate = this.unitUpdate;
+
+                    break;
+            };
+        }
+
+        public override void onFinish()
+        {
+            base.onFinish();
+            vfUpdate = null;
+            vUnit = null;
+            vMonster = null;
+        }
+
+        private void unitUpdate(float _deltaTime)
+        {
+            if(null != vFiring)
+            {
+                // 몬스터의 위치를 지정하는 방향이다.
+                Vector3 dir = Vector3.up;
+                Vector3 meDir = vFiring.transform.position;
+                Vector3 targetDir = Vector3.zero;
+
+                if (null == vMonster || vMonster.isDeath())
+                {
+                    vMonster = null;
+                    float meterDistance = 0;
+                    Vector<Entity> eList = LayerMgr.instance.getEntityList(EntityType.monster);
+
+                    for (int i = 0; i < eList.count; ++i)
+                    {
+                        E_Monster entity = eList.get(i) as E_Monster;
+
+                        if (entity.isDeath()) continue;
+
+                        Vector3 pos = entity.transform.position;
+                        if (pos.y < meDir.y)
+                        {
+                            continue;
+                        }
+
+                        if (null == vMonster)
+                        {
+                            vMonster = entity;
+                            meterDistance = (pos - meDir).magnitude;
+                        }
+                        else if ((pos - meDir).magnitude < meterDistance)
+                        {
+                            vMonster = entity;
+                            meterDistance = (pos - meDir).magnitude;
+                        }
+                    } // for end
+                }
+                // 몬스터가 우선적으로..
+                if (null == vMonster)
+                {
+                    targetDir = meDir + Vector3.up * 1000;
+                }
+                else
+                {
+                    targetDir = vMonster.transform.position;
+                }
+                // 몬스터의 위치를 지정한다.
+                meDir.z = 0;
+                targetDir.z = 0;
+                if (null == vUnit)
+                {
+                    // 목표점이 없을 경우 그냥 아래로 이동
+                    dir = Vector3.down;
+                }
+                else
+                {
+                    // 목표점으로 이동
+                    dir = (targetDir - meDir).normalized;
+                }
+                
+                float angle = sFunction.vectorFromAngle(Vector3.up, dir);
+
+                Quaternion qt = vFiring.transform.rotation;
+                Quaternion qtResult = Quaternion.identity;
+
+                if (90 >= angle || -90 <= angle - 360)
+                {
+                    if (90 >= angle)
+                    {
+                        qtResult = Quaternion.Euler(0, 0, -angle);
+                    }
+                    else
+                    {
+                        qtResult = Quaternion.Euler(0, 0, Mathf.Abs(angle - 360));
+                    }
+                }
+                else
+                {
+                    qtResult = vFiring.transform.rotation;
+                }
+
+                Quaternion q = Quaternion.Lerp(qt, qtResult, 0.1f);
+                dir = q * Vector3.up;
+                dir *= (_deltaTime * vFiring.gun.vFirings.ySpeed);
+                vFiring.transform.position += dir;
+                vFiring.transform.rotation = q;
+            }
+        }
+
+        /** 애니메이션 이벤트 */
+        public override void onEvent(string _animation, string _event)
+        {
+        }
+
+        /** 애니메이션 시작 되었을때. */
+        public override void onAniamtionStart(string _animation)
+        {
+        }
+
+        /** 애니메이션 끝날때. */
+        public override void onAniamtionEnd(string _animation)
+        {
+
+        }
+
+        /** 애니메이션 반복 끝 콜백 */
+        public override void onCompleteDelegate(string _animation, int loopCount)
+        {
+
+        }
+
+        /** 매 프레임마다 불려와요~.          
+         * 때마다 불려오지 않을 경우 true.       
+         * */
+        public override bool onActionUpdate(GameObject _me, GameObject _target, float deltaTime)
+        {
+            bool b = base.onActionUpdate(_me, _target, deltaTime);
+
+            if(null != vfUpdate)
+            {
+                vfUpdate(deltaTime);
+            }
+            return b;
+        }
+
+        /** 매 프레임마다 불려오지만 Late로 실행. **/
+        public override bool onActionLateUpdate(GameObject _me, GameObject _target, float deltaTime)
+        {
+            bool b = base.onActionLateUpdate(_me, _target, deltaTime);
+
+            return b;
+        }
+    }
+}
