@@ -1,0 +1,32 @@
+using UnityEngine;
+
+//----------------------------------------------------------------------------------------------------
+// one live component of T: instance finds it in the scene, or makes its GameObject on first use
+//----------------------------------------------------------------------------------------------------
+public class SingletonObject<T> : MonoBehaviour where T : MonoBehaviour
+{
+    private static T gInstance = null;
+
+    public static T instance
+    {
+        get
+        {
+            if (gInstance == null)
+            {
+                gInstance = FindObjectOfType<T>();
+                if (gInstance == null)
+                    gInstance = new GameObject(typeof(T).Name).AddComponent<T>();
+            }
+            return gInstance;
+        }
+    }
+
+    public virtual void OnApplicationFocus(bool _focus) { }
+    public virtual void OnApplicationPause(bool _pause) { }
+    public virtual void OnApplicationQuit() { }
+}
+
+namespace global
+{
+    public class SingletonObject<T> : global::SingletonObject<T> where T : MonoBehaviour { }
+}
