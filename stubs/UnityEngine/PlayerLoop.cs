@@ -17,10 +17,22 @@ namespace UnityEngine
         // every exception that a message, coroutine or SendMessage threw, as Unity logs them
         public static readonly List<Exception> errors = new List<Exception>();
 
+        static readonly List<Action> gPosted = new List<Action>();
+
+        // runs the callback at the start of the next frame, as a native SDK or plug-in answers
+        public static void post(Action callback) { gPosted.Add(callback); }
+
         // runs one frame of the given length in seconds
         public static void step(float dt)
         {
             Time.advance(dt);
+            Action[] posted = gPosted.ToArray();
+            gPosted.Clear();
+            foreach (Action a in posted)
+            {
+                try { a(); }
+                catch (Exception e) { report(e); }
+            }
             foreach (MonoBehaviour b in gBehaviours.ToArray())
                 if (running(b) && !b.vStarted) { b.vStarted = true; message(b, "Start"); }
             foreach (MonoBehaviour b in gBehaviours.ToArray())
@@ -53,7 +65,7 @@ namespace UnityEngine
         public static void reset()
         {
             foreach (GameObject go in gRoots.ToArray()) if (Object.alive(go)) destroyNow(go);
-            gRoots.Clear(); gBehaviours.Clear(); gDestroyQueue.Clear(); errors.Clear();
+            gRoots.Clear(); gBehaviours.Clear(); gDestroyQueue.Clear(); errors.Clear(); gPosted.Clear();
             Time.reset();
             Input.endFrame();
         }

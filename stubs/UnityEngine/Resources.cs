@@ -1,0 +1,186 @@
+// Stand-in for UnityEngine.Resources: a prefab is a text file <path>.prefab under Resources/ beside the program;
+// art and sound come back as blank placeholders named after their path.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+
+namespace UnityEngine
+{
+    public static class Resources
+    {
+        static readonly Dictionary<string, GameObject> gPrefabs = new Dictionary<string, GameObject>();
+
+        public static string root { get { return Path.Combine(AppContext.BaseDirectory, "Resources"); } }
+
+        public static Object Load(string path) { return Load(path, typeof(Object)); }
+        public static T Load<T>(string path) where T : Object { return Load(path, typeof(T)) as T; }
+        public static Object Load(string path, Type type)
+        {
+            if (type == typeof(GameObject) || type == typeof(Object) || typeof(Component).IsAssignableFrom(type))
+            {
+                GameObject prefab = loadPrefab(path);
+                if (prefab != null) return typeof(Component).IsAssignableFrom(type) ? (Object)prefab.GetComponent(type) : prefab;
+                if (type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type))
+                {
+                    Debug.LogError("Resources.Load: no prefab '" + path + "'");
+                    return null;
+                }
+            }
+            if (type == typeof(TextAsset) || type == typeof(Object))
+            {
+                foreach (string ext in new[] { ".txt", ".bytes", ".json" })
+                    if (File.Exists(Path.Combine(root, path + ext))) return new TextAsset(File.ReadAllText(Path.Combine(root, path + ext))) { name = Path.GetFileName(path) };
+                if (type == typeof(TextAsset)) return null;
+            }
+            Type t = type == typeof(Object) ? typeof(Texture2D) : type;
+            Object blank = placeholder(t);
+            if (blank != null) blank.name = Path.GetFileName(path);
+            return blank;
+        }
+        public static T[] LoadAll<T>(string path) where T : Object { return new[] { Load<T>(path) }; }
+        public static Object[] LoadAll(string path, Type type) { return new[] { Load(path, type) }; }
+        public static AsyncOperation UnloadUnusedAssets() { return new AsyncOperation(); }
+        public static void UnloadAsset(Object asset) { }
+
+        static Object placeholder(Type t)
+        {
+            if (t == typeof(Texture2D) || t == typeof(Texture)) return new Texture2D(64, 64);
+            if (t.IsAbstract || t.GetConstructor(Type.EmptyTypes) == null) return null;
+            return (Object)Activator.CreateInstance(t);
+        }
+
+        static GameObject loadPrefab(string path)
+        {
+            GameObject prefab;
+            if (gPrefabs.TryGetValue(path, out prefab)) return prefab;
+            string file = Path.Combine(root, path + ".prefab");
+            if (!File.Exists(file)) return null;
+            prefab = Prefab.build(File.ReadAllLines(file), path);
+            gPrefabs[path] = prefab;
+            return prefab;
+        }
+    }
+
+    // builds a prefab from its text: "name: Component, Component, field[N]", two spaces of indent a level
+    internal static class Prefab
+    {
+        static readonly Dictionary<string, Type> gTypes = new Dictionary<string, Type>();
+
+        internal static GameObject build(string[] lines, string path)
+        {
+            GameObject root = null;
+            List<GameObject> stack = new List<GameObject>();
+            Dictionary<GameObject, List<string>> arrays = new Dictionary<GameObject, List<string>>();
+            foreach (string raw in lines)
+            {
+                if (raw.Trim().Length == 0 || raw.TrimStart().StartsWith("#")) continue;
+                int depth = (raw.Length - raw.TrimStart(' ').Length) / 2;
+                string line = raw.Trim();
+                int colon = line.IndexOf(':');
+                string name = (colon < 0 ? line : line.Substring(0, colon)).Trim();
+                GameObject go = new GameObject(name, true);
+                go.vIsAsset = true;
+                arrays[go] = new List<string>();
+                if (colon >= 0)
+                    foreach (string part in line.Substring(colon + 1).Split(','))
+                    {
+                        string item = part.Trim();
+                        if (item.Length == 0) continue;
+                        if (item == "inactive") { go.vActiveSelf = false; continue; }
+                        if (item.Contains("[")) { arrays[go].Add(item); continue; }
+                        Type type = find(item);
+                        if (type == null) throw new InvalidDataException(path + ".prefab: no component type '" + item + "'");
+                        if (go.GetComponent(type) == null) go.attach(type);
+                    }
+                while (stack.Count > depth) stack.RemoveAt(stack.Count - 1);
+                if (stack.Count == 0) root = go;
+                else go.transform.setParentRaw(stack[stack.Count - 1].transform);
+                stack.Add(go);
+            }
+            if (root == null) throw new InvalidDataException(path + ".prefab is empty");
+            foreach (GameObject go in root.GetComponentsInChildren<Transform>(true).ConvertAll())
+                fill(go, arrays.ContainsKey(go) ? arrays[go] : new List<string>());
+            return root;
+        }
+
+        static GameObject[] ConvertAll(this Transform[] ts) { return Array.ConvertAll(ts, t => t.gameObject); }
+
+        internal static Type find(string name)
+        {
+            Type t;
+            if (gTypes.TryGetValue(name, out t)) return t;
+            foreach (Assembly a in AppDomain.CurrentDomain.GetAssemblies())
+            {
+                foreach (Type c in safeTypes(a))
+                    if ((c.FullName == name || c.Name == name) && typeof(Component).IsAssignableFrom(c) && !c.IsAbstract && !c.IsGenericTypeDefinition) { t = c; break; }
+                if (t != null) break;
+            }
+            gTypes[name] = t;
+            return t;
+        }
+        static Type[] safeTypes(Assembly a) { try { return a.GetTypes(); } catch (ReflectionTypeLoadException e) { return Array.FindAll(e.Types, x => x != null); } }
+
+        // each [SerializeField]/public field of a Component/GameObject type left empty gets the child named after it, or a blank one
+        static void fill(GameObject go, List<string> arraySizes)
+        {
+            foreach (Component c in go.components.ToArray())
+            {
+                if (c is Transform) continue;
+                for (Type t = c.GetType(); t != null && t != typeof(MonoBehaviour) && t != typeof(Behaviour) && t != typeof(Component); t = t.BaseType)
+                    foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                    {
+                        if (!Cloner.isSerialized(f)) continue;
+                        Type ft = f.FieldType;
+                        if (ft.IsArray && isRef(ft.GetElementType()))
+                        {
+                            Array current = (Array)f.GetValue(c);
+                            if (current != null && current.Length > 0) continue;
+                            int n = size(arraySizes, f.Name);
+                            Array a = Array.CreateInstance(ft.GetElementType(), n);
+                            for (int i = 0; i < n; i++) a.SetValue(child(go, f.Name + "[" + i + "]", ft.GetElementType()), i);
+                            f.SetValue(c, a);
+                        }
+                        else if (isRef(ft) && f.GetValue(c) == null)
+                            f.SetValue(c, child(go, f.Name, ft));
+                    }
+            }
+        }
+
+        static bool isRef(Type t) { return t == typeof(GameObject) || (typeof(Component).IsAssignableFrom(t) && t != typeof(Transform) || t == typeof(Transform)); }
+
+        static int size(List<string> sizes, string field)
+        {
+            foreach (string s in sizes)
+            {
+                int b = s.IndexOf('[');
+                if (s.Substring(0, b) == field) return int.Parse(s.Substring(b + 1, s.IndexOf(']') - b - 1));
+            }
+            return 0;
+        }
+
+        static object child(GameObject go, string name, Type type)
+        {
+            Transform found = find(go.transform, name);
+            GameObject target;
+            if (found != null) target = found.gameObject;
+            else
+            {
+                target = new GameObject(name, true);
+                target.vIsAsset = true;
+                target.transform.setParentRaw(go.transform);
+            }
+            if (type == typeof(GameObject)) return target;
+            Component comp = target.GetComponent(type);
+            if (comp == null && !type.IsAbstract && !type.IsInterface) comp = target.attach(type);
+            return comp;
+        }
+
+        static Transform find(Transform t, string name)
+        {
+            foreach (Transform c in t.children) if (c.gameObject.name == name) return c;
+            foreach (Transform c in t.children) { Transform f = find(c, name); if (f != null) return f; }
+            return null;
+        }
+    }
+}
