@@ -9,7 +9,7 @@ public class DeviceConfigConnect
     {
         private static MapSafe<long, Action<DevicePluginStream.ResponesStream>> vDebugCommands = new MapSafe<long, Action<DevicePluginStream.ResponesStream>>();
 
-        public static void request(bool _value, Action<DevicePluginStream.ResponesStream> _caller)
+        public static void request(bool _value, Action<DevicePluginStream.ResponesStream> _caller = null)
         {
             if (DevicePluginStream.shared() == null)
                 return;

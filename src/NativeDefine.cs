@@ -6,6 +6,9 @@ using UnityEngine.UI;
 
 public class NativeDefine
 {
+	public enum Command : long { Apple = 0x50000000L }
+	public enum Apple : long { ProductInfo = 0x50000001L, BuyProductInfo = 0x50000002L, AppVersionInfo = 0x50000003L }
+
 	
 	
 	public class ProductInfo

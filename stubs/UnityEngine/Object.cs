@@ -68,6 +68,12 @@ namespace UnityEngine
             return copy;
         }
 
+        public static Object FindObjectOfType(Type type)
+        {
+            foreach (GameObject go in PlayerLoop.sceneObjects())
+                if (go.activeInHierarchy && go.GetComponent(type) != null) return go.GetComponent(type);
+            return null;
+        }
         public static T FindObjectOfType<T>() where T : Object
         {
             foreach (GameObject go in PlayerLoop.sceneObjects())
@@ -557,6 +563,7 @@ namespace UnityEngine
         public Vector3 TransformDirection(Vector3 d) { return rotation * d; }
         public Vector3 InverseTransformDirection(Vector3 d) { return Quaternion.Inverse(rotation) * d; }
         public Vector3 TransformVector(Vector3 v) { return TransformPoint(v) - TransformPoint(Vector3.zero); }
+        public Vector3 InverseTransformVector(Vector3 v) { return InverseTransformPoint(v) - InverseTransformPoint(Vector3.zero); }
 
         public void Translate(Vector3 t) { Translate(t, Space.Self); }
         public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z)); }

@@ -1,7 +1,7 @@
 using UnityEngine;
 
-using DevicePluginStream;
-using NativeDefine;
+using static DevicePluginStream;
+using static NativeDefine;
 
 using NativeSender = GoogleGameCenterConnect;
 

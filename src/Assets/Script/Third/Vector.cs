@@ -34,9 +34,19 @@ namespace rennotia
             vContain.AddRange(REF.vContain);
         }
 
+        public void push(List<T> REF)
+        {
+            vContain.AddRange(REF);
+        }
+
         public void push(int _index, T _data)
         {
             vContain.Insert(_index, _data);
+        }
+
+        public bool isExist(T _data)
+        {
+            return vContain.Contains(_data);
         }
 
         public T get(int _index)

@@ -1,6 +1,6 @@
 using System;
 
-using DevicePluginStream;
+using static DevicePluginStream;
 using rennotia;
 
 // 애플 게임센터 연동 클래스.
@@ -15,12 +15,12 @@ public class AppleGameCenterConnect
 		public static void request(bool _login, Action<ResponesStream, bool> _caller)
 		{		
 			
-            if (DevicePluginStream.DevicePluginStream.shared() == null)
+            if (DevicePluginStream.shared() == null)
             {
                 return;
             }
 			// 커맨드 기본값 정보
-			CommandStreamWrap commandStreamWrap = DevicePluginStream.DevicePluginStream.createCommandStreamWrap(
+			CommandStreamWrap commandStreamWrap = DevicePluginStream.createCommandStreamWrap(
 									(long)0x70000000,
 									(long)0x70000001,
 									_login.ToString() as string,
@@ -34,7 +34,7 @@ public class AppleGameCenterConnect
 				vCommands.push(commandStreamWrap.vCommandID, _caller);				
 			}
 			
-			DevicePluginStream.DevicePluginStream.shared().onRequest(commandStreamWrap);
+			DevicePluginStream.shared().onRequest(commandStreamWrap);
 		}
 		
 		
@@ -75,7 +75,7 @@ public class AppleGameCenterConnect
 		public static void request(string _leaderBoardID, string _valueType, string _value, Action<ResponesStream, bool> _caller)
 		{		
 			
-            if (DevicePluginStream.DevicePluginStream.shared() == null)
+            if (DevicePluginStream.shared() == null)
             {
                 return;
             }
@@ -86,7 +86,7 @@ public class AppleGameCenterConnect
 			commandInfo.vValue = _value;
 			
 			// 커맨드 기본값 정보
-			CommandStreamWrap commandStreamWrap = DevicePluginStream.DevicePluginStream.createCommandStreamWrap(
+			CommandStreamWrap commandStreamWrap = DevicePluginStream.createCommandStreamWrap(
 									(long)0x70000000,
 									(long)0x70000002,
 									utillity.sFunction.objectToJson(commandInfo),
@@ -100,7 +100,7 @@ public class AppleGameCenterConnect
 				vCommands.push(commandStreamWrap.vCommandID, _caller);				
 			}
 			
-			DevicePluginStream.DevicePluginStream.shared().onRequest(commandStreamWrap);
+			DevicePluginStream.shared().onRequest(commandStreamWrap);
 		}
 		
 		
@@ -141,7 +141,7 @@ public class AppleGameCenterConnect
 		public static void request(string _achevementID, string _valueType, string _value, Action<ResponesStream, bool> _caller)
 		{
 			
-            if (DevicePluginStream.DevicePluginStream.shared() == null)
+            if (DevicePluginStream.shared() == null)
             {
                 return;
             }
@@ -153,7 +153,7 @@ public class AppleGameCenterConnect
 			commandInfo.vValue = _value;
 			
 			// 커맨드 기본값 정보
-			CommandStreamWrap commandStreamWrap = DevicePluginStream.DevicePluginStream.createCommandStreamWrap(
+			CommandStreamWrap commandStreamWrap = DevicePluginStream.createCommandStreamWrap(
 									(long)0x70000000,
 									(long)0x70000003, // 0x70000003
 									utillity.sFunction.objectToJson(commandInfo),
@@ -167,13 +167,13 @@ public class AppleGameCenterConnect
 				vCommands.push(commandStreamWrap.vCommandID, _caller);				
 			}
 			
-			DevicePluginStream.DevicePluginStream.shared().onRequest(commandStreamWrap);
+			DevicePluginStream.shared().onRequest(commandStreamWrap);
 		}
 		
 		public static void request(string _achevementID,  int _value, Action<ResponesStream, bool> _caller)
 		{
 			
-            if (DevicePluginStream.DevicePluginStream.shared() == null)
+            if (DevicePluginStream.shared() == null)
             {
                 return;
             }
@@ -185,7 +185,7 @@ public class AppleGameCenterConnect
 			commandInfo.vValue = _value.ToString();
 			
 			// 커맨드 기본값 정보
-			CommandStreamWrap commandStreamWrap = DevicePluginStream.DevicePluginStream.createCommandStreamWrap(
+			CommandStreamWrap commandStreamWrap = DevicePluginStream.createCommandStreamWrap(
 									(long)0x70000000,
 									(long)0x70000003, // 0x70000003									
 									utillity.sFunction.objectToJson(commandInfo),
@@ -199,7 +199,7 @@ public class AppleGameCenterConnect
 				vCommands.push(commandStreamWrap.vCommandID, _caller);				
 			}
 			
-			DevicePluginStream.DevicePluginStream.shared().onRequest(commandStreamWrap);
+			DevicePluginStream.shared().onRequest(commandStreamWrap);
 		}
 		
 		private static void reciver(ResponesStream _responesStream)
@@ -238,7 +238,7 @@ public class AppleGameCenterConnect
 		public static void request(string _boardType, string _id, bool _isAll, Action<ResponesStream, bool> _caller)
 		{
 			
-            if (DevicePluginStream.DevicePluginStream.shared() == null)
+            if (DevicePluginStream.shared() == null)
             {
                 return;
             }
@@ -249,7 +249,7 @@ public class AppleGameCenterConnect
 			commandInfo.vIsAll = _isAll;
 			
 			// 커맨드 기본값 정보
-			CommandStreamWrap commandStreamWrap = DevicePluginStream.DevicePluginStream.createCommandStreamWrap(
+			CommandStreamWrap commandStreamWrap = DevicePluginStream.createCommandStreamWrap(
 									(long)0x70000000,
 									(long)0x70000004,
 									utillity.sFunction.objectToJson(commandInfo),
@@ -263,13 +263,13 @@ public class AppleGameCenterConnect
 				vCommands.push(commandStreamWrap.vCommandID, _caller);				
 			}
 			
-			DevicePluginStream.DevicePluginStream.shared().onRequest(commandStreamWrap);
+			DevicePluginStream.shared().onRequest(commandStreamWrap);
 		}
 		
 		public static void requestLeader(string _id, bool _isAll, Action<ResponesStream, bool> _caller)
 		{
 			
-            if (DevicePluginStream.DevicePluginStream.shared() == null)
+            if (DevicePluginStream.shared() == null)
             {
                 return;
             }
@@ -280,7 +280,7 @@ public class AppleGameCenterConnect
 			commandInfo.vIsAll = _isAll;
 			
 			// 커맨드 기본값 정보
-			CommandStreamWrap commandStreamWrap = DevicePluginStream.DevicePluginStream.createCommandStreamWrap(
+			CommandStreamWrap commandStreamWrap = DevicePluginStream.createCommandStreamWrap(
 									(long)0x70000000,
 									(long)0x70000004,
 									utillity.sFunction.objectToJson(commandInfo),
@@ -294,13 +294,13 @@ public class AppleGameCenterConnect
 				vCommands.push(commandStreamWrap.vCommandID, _caller);				
 			}
 			
-			DevicePluginStream.DevicePluginStream.shared().onRequest(commandStreamWrap);
+			DevicePluginStream.shared().onRequest(commandStreamWrap);
 		}
 		
 		public static void requestAchievement(string _id, bool _isAll, Action<ResponesStream, bool> _caller)
 		{
 			
-            if (DevicePluginStream.DevicePluginStream.shared() == null)
+            if (DevicePluginStream.shared() == null)
             {
                 return;
             }
@@ -311,7 +311,7 @@ public class AppleGameCenterConnect
 			commandInfo.vIsAll = _isAll;
 			
 			// 커맨드 기본값 정보
-			CommandStreamWrap commandStreamWrap = DevicePluginStream.DevicePluginStream.createCommandStreamWrap(
+			CommandStreamWrap commandStreamWrap = DevicePluginStream.createCommandStreamWrap(
 									(long)0x70000000,
 									(long)0x70000004,
 									utillity.sFunction.objectToJson(commandInfo),
@@ -325,7 +325,7 @@ public class AppleGameCenterConnect
 				vCommands.push(commandStreamWrap.vCommandID, _caller);				
 			}
 			
-			DevicePluginStream.DevicePluginStream.shared().onRequest(commandStreamWrap);
+			DevicePluginStream.shared().onRequest(commandStreamWrap);
 		}
 		
 		private static void reciver(ResponesStream _responesStream)
@@ -373,7 +373,7 @@ public class AppleGameCenterConnect
 		public static void request(bool _isViewUI, string _titleName, string _saveName, string _saveDesc, string _saveData, string _coverImageData, Action<ResponesStream, bool> _caller)
 		{
 			
-            if (DevicePluginStream.DevicePluginStream.shared() == null)
+            if (DevicePluginStream.shared() == null)
             {
                 return;
             }
@@ -388,7 +388,7 @@ public class AppleGameCenterConnect
 			commandInfo.vCoverImageData = _coverImageData;				
 									
 			// 커맨드 기본값 정보
-			CommandStreamWrap commandStreamWrap = DevicePluginStream.DevicePluginStream.createCommandStreamWrap(
+			CommandStreamWrap commandStreamWrap = DevicePluginStream.createCommandStreamWrap(
 									(long)0x70000000,
 									(long)0x70000005,
 									utillity.sFunction.objectToJson(commandInfo),
@@ -402,7 +402,7 @@ public class AppleGameCenterConnect
 				vCommands.push(commandStreamWrap.vCommandID, _caller);				
 			}
 			
-			DevicePluginStream.DevicePluginStream.shared().onRequest(commandStreamWrap);
+			DevicePluginStream.shared().onRequest(commandStreamWrap);
 		}
 		
 		
@@ -445,7 +445,7 @@ public class AppleGameCenterConnect
 		public static void request(bool _isViewUI, string _titleName, string _saveName, Action<ResponesStream, NativeDefine.GameDataResponeInfo> _caller)
 		{
 			
-            if (DevicePluginStream.DevicePluginStream.shared() == null)
+            if (DevicePluginStream.shared() == null)
             {
                 return;
             }
@@ -456,7 +456,7 @@ public class AppleGameCenterConnect
 			commandInfo.vSaveName = _saveName;
 						
 			// 커맨드 기본값 정보
-			CommandStreamWrap commandStreamWrap = DevicePluginStream.DevicePluginStream.createCommandStreamWrap(
+			CommandStreamWrap commandStreamWrap = DevicePluginStream.createCommandStreamWrap(
 									(long)0x70000000,
 									(long)0x70000006,
 									utillity.sFunction.objectToJson(commandInfo),
@@ -470,7 +470,7 @@ public class AppleGameCenterConnect
 				vCommands.push(commandStreamWrap.vCommandID, _caller);				
 			}
 			
-			DevicePluginStream.DevicePluginStream.shared().onRequest(commandStreamWrap);
+			DevicePluginStream.shared().onRequest(commandStreamWrap);
 		}
 		
 		

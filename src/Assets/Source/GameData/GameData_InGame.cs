@@ -1,19 +1,9 @@
-using System.Runtime.Remoting.Contexts;
 using System.Security.Policy;
 
 using UnityEngine;
 using GameCenter;
 
-using staticData = StaticDataInfomation;
 
-using define = DataEnum.define;
-using dataType = DataEnum.dataType;
-using network = DataEnum.Network;
-using monster = DataEnum.monster;
-using item = DataEnum.item;
-using skill = DataEnum.skill;
-using jobkind = DataEnum.lastJobKind;
-using I = IBase_ClassObject;
 
 public class InGameInfomation : GameData
 {

@@ -9,5 +9,24 @@ namespace global
     {
         public static string gCryptoSalt = "YOUR_CRYPTO_SALT";
         public static Vector3 gEmptyVector3 = Vector3.zero;
+
+        // the screen the game is laid out for, in pixels, and the pixels in one world unit
+        public static int gResolutionWidth = 720;
+        public static int gResolutionHeight = 1280;
+        public static float gPixelToUnits = 100f;
+
+        // the static database in StreamingAssets and the save database in the persistent-data folder
+        public static string p_gStaticData = "staticdata.db";
+        public static string gLocalData = "localdata.db";
+
+        public static InstallObject gInstallObject = null;
+        public static bool gDebug = false;
+        public static string gClientVer = Application.version;
+        public static float gWorldTime = 0f;
     }
 }
+
+public class sValue : global.sValue { }
+
+namespace rennotia { public class sValue : global.sValue { } }
+namespace utillity { public class sValue : global.sValue { } }

@@ -6,7 +6,7 @@ using UnityEngine.Advertisements;
 using AdColony;
 using rennotia;
 using ADs;
-using UnityAdsConnect;
+using static UnityAdsConnect;
 
 
 

@@ -483,7 +483,7 @@ public class AssetsMgr : SingletonObject<AssetsMgr>, IUnityBehaviour {
 
 
     //        PREFAB LOAD RESOUCES        //
-    public T loadPrefabResouce<T>(string aPath, string Category, string Code, bool isCashing) where T : UnityEngine.Object {
+    public T loadPrefabResouce<T>(string aPath, string Category, string Code, bool isCashing = false) where T : UnityEngine.Object {
         AssetsLoader kAssets = pushPrefabLoader(aPath, Category, Code, isCashing);
 
         if (null == kAssets) {

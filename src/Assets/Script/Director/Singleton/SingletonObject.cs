@@ -3,7 +3,7 @@ using UnityEngine;
 //----------------------------------------------------------------------------------------------------
 // one live component of T: instance finds it in the scene, or makes its GameObject on first use
 //----------------------------------------------------------------------------------------------------
-public class SingletonObject<T> : MonoBehaviour where T : MonoBehaviour
+public class SingletonObject<T> : MonoBehaviour where T : class
 {
     private static T gInstance = null;
 
@@ -11,11 +11,11 @@ public class SingletonObject<T> : MonoBehaviour where T : MonoBehaviour
     {
         get
         {
-            if (gInstance == null)
+            if ((gInstance as Object) == null)
             {
-                gInstance = FindObjectOfType<T>();
-                if (gInstance == null)
-                    gInstance = new GameObject(typeof(T).Name).AddComponent<T>();
+                gInstance = FindObjectOfType(typeof(T)) as T;
+                if ((gInstance as Object) == null)
+                    gInstance = new GameObject(typeof(T).Name).AddComponent(typeof(T)) as T;
             }
             return gInstance;
         }
@@ -28,5 +28,5 @@ public class SingletonObject<T> : MonoBehaviour where T : MonoBehaviour
 
 namespace global
 {
-    public class SingletonObject<T> : global::SingletonObject<T> where T : MonoBehaviour { }
+    public class SingletonObject<T> : global::SingletonObject<T> where T : class { }
 }
