@@ -33,7 +33,7 @@ namespace UnityEngine
                     if (File.Exists(Path.Combine(root, path + ext))) return new TextAsset(File.ReadAllText(Path.Combine(root, path + ext))) { name = Path.GetFileName(path) };
                 if (type == typeof(TextAsset)) return null;
             }
-            Type t = type == typeof(Object) ? typeof(Texture2D) : type;
+            Type t = type != typeof(Object) ? type : path.StartsWith("sounds/") ? typeof(AudioClip) : typeof(Texture2D);
             Object blank = placeholder(t);
             if (blank != null) blank.name = Path.GetFileName(path);
             return blank;
@@ -72,6 +72,7 @@ namespace UnityEngine
             GameObject root = null;
             List<GameObject> stack = new List<GameObject>();
             Dictionary<GameObject, List<string>> arrays = new Dictionary<GameObject, List<string>>();
+            List<KeyValuePair<GameObject, string>> links = new List<KeyValuePair<GameObject, string>>();
             foreach (string raw in lines)
             {
                 if (raw.Trim().Length == 0 || raw.TrimStart().StartsWith("#")) continue;
@@ -89,6 +90,7 @@ namespace UnityEngine
                         if (item.Length == 0) continue;
                         if (item == "inactive") { go.vActiveSelf = false; continue; }
                         if (item.Contains("[")) { arrays[go].Add(item); continue; }
+                        if (item.Contains("=")) { links.Add(new KeyValuePair<GameObject, string>(go, item)); continue; }
                         Type type = find(item);
                         if (type == null) throw new InvalidDataException(path + ".prefab: no component type '" + item + "'");
                         if (go.GetComponent(type) == null) go.attach(type);
@@ -101,7 +103,31 @@ namespace UnityEngine
             if (root == null) throw new InvalidDataException(path + ".prefab is empty");
             foreach (GameObject go in root.GetComponentsInChildren<Transform>(true).ConvertAll())
                 fill(go, arrays.ContainsKey(go) ? arrays[go] : new List<string>());
+            foreach (KeyValuePair<GameObject, string> link in links) wire(root, link.Key, link.Value);
             return root;
+        }
+
+        // "field=object.method": the event-delegate list field of a component on this object calls the method of the named object
+        static void wire(GameObject root, GameObject go, string link)
+        {
+            string field = link.Substring(0, link.IndexOf('=')).Trim();
+            string target = link.Substring(link.IndexOf('=') + 1).Trim();
+            string objectName = target.Substring(0, target.LastIndexOf('.')), method = target.Substring(target.LastIndexOf('.') + 1);
+            Transform t = root.name == objectName ? root.transform : find(root.transform, objectName);
+            if (t == null) throw new InvalidDataException("prefab link " + link + ": no object " + objectName);
+            foreach (Component c in go.components)
+            {
+                FieldInfo f = c.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+                if (f == null) continue;
+                foreach (Component tc in t.gameObject.components)
+                    if (tc is MonoBehaviour && tc.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic) != null)
+                    {
+                        Type eventDelegate = f.FieldType.GetGenericArguments()[0];
+                        ((System.Collections.IList)f.GetValue(c)).Add(Activator.CreateInstance(eventDelegate, tc, method));
+                        return;
+                    }
+            }
+            throw new InvalidDataException("prefab link " + link + " does not resolve");
         }
 
         static GameObject[] ConvertAll(this Transform[] ts) { return Array.ConvertAll(ts, t => t.gameObject); }

@@ -56,7 +56,7 @@ public class AssetsLoader
 
     public void loadData(string _path, string _code)
     {
-        push(_code, Resources.Load(resourcePath(_path, _code), typeof(GameObject)), null);
+        push(_code, Resources.Load(resourcePath(_path, _code)), null);
     }
 
     public void loadData(string _code, byte[] _buffer)

@@ -1,0 +1,82 @@
+// The player: plays the engine's loop at a fixed step and the phone's hands and eyes, one command a line.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using UnityEngine;
+
+static class Program
+{
+    const float Frame = 1f / 30f;
+
+    static int Main(string[] args)
+    {
+        Application.persistentDataPath = Environment.GetEnvironmentVariable("GAME_DATA") ?? Path.Combine(Directory.GetCurrentDirectory(), ".gamedata");
+        Debug.echo = Environment.GetEnvironmentVariable("GAME_LOG") == "1";
+        bool quit = false;
+        Application.quitting += () => quit = true;
+
+        // the first scene: one object whose script sets the game going
+        GameObject start = new GameObject("InstallObject");
+        start.AddComponent<InstallObject>();
+        PlayerLoop.step(Frame);
+        Console.WriteLine("ready: look, tap <object> [handler], drag <x> <y>, release, key escape, wait <seconds>, quit");
+
+        int shown = 0;
+        string line;
+        while (!quit && (line = Console.ReadLine()) != null)
+        {
+            string[] w = line.Trim().Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+            if (w.Length == 0) continue;
+            Console.WriteLine("> " + line.Trim());
+            switch (w[0])
+            {
+                case "look": look(); break;
+                case "tap":
+                    GameObject target = w.Length > 1 ? find(w[1]) : null;
+                    if (target == null) Console.WriteLine("no active object " + (w.Length > 1 ? w[1] : ""));
+                    else target.SendMessage(w.Length > 2 ? w[2] : "OnClick", SendMessageOptions.DontRequireReceiver);
+                    PlayerLoop.step(Frame);
+                    break;
+                case "drag": Input.drag(float.Parse(w[1]), float.Parse(w[2])); PlayerLoop.step(Frame); break;
+                case "release": Input.release(); PlayerLoop.step(Frame); break;
+                case "key":
+                    if (w.Length > 1 && w[1] == "escape") Input.press(KeyCode.Escape);
+                    PlayerLoop.step(Frame);
+                    break;
+                case "wait": PlayerLoop.run(w.Length > 1 ? float.Parse(w[1]) : 1f, Frame); break;
+                case "quit": quit = true; break;
+                default: Console.WriteLine("unknown command " + w[0]); break;
+            }
+            for (; shown < PlayerLoop.errors.Count; shown++) Console.WriteLine("error: " + PlayerLoop.errors[shown]);
+            foreach (string l in Debug.lines) if (l.StartsWith("Error") || l.StartsWith("Exception")) Console.WriteLine(l);
+            Debug.lines.Clear();
+        }
+        if (Application.quitCount > 0) Console.WriteLine("the app closed");
+        return 0;
+    }
+
+    static GameObject find(string name)
+    {
+        foreach (Transform t in UnityEngine.Object.FindObjectsOfType<Transform>())
+            if (t.gameObject.name == name || t.gameObject.name == name + "(Clone)") return t.gameObject;
+        return null;
+    }
+
+    // the screen: the active entities, top layer first, with the visible labels' text and the sprites' names
+    static void look()
+    {
+        List<Entity> entities = new List<Entity>(UnityEngine.Object.FindObjectsOfType<Entity>());
+        entities.Sort((a, b) => b.p_LayerType != a.p_LayerType ? b.p_LayerType.CompareTo(a.p_LayerType) : b.p_Type.CompareTo(a.p_Type));
+        if (entities.Count == 0) Console.WriteLine("(nothing on the screen)");
+        foreach (Entity e in entities)
+        {
+            Console.WriteLine("[" + e.p_LayerType + "] " + e.gameObject.name.Replace("(Clone)", "") + " (" + e.GetType().Name + ")");
+            foreach (UIWidget wdg in e.GetComponentsInChildren<UIWidget>())
+            {
+                if (!wdg.isVisible) continue;
+                if (wdg is UILabel && ((UILabel)wdg).text.Length > 0) Console.WriteLine("  " + wdg.gameObject.name + ": \"" + ((UILabel)wdg).text.Replace("\n", " ") + "\"");
+                else if (wdg is UISprite && ((UISprite)wdg).spriteName.Length > 0) Console.WriteLine("  " + wdg.gameObject.name + ": [" + ((UISprite)wdg).spriteName + "]");
+            }
+        }
+    }
+}
