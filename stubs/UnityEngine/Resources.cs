@@ -173,7 +173,7 @@ namespace UnityEngine
             }
         }
 
-        static bool isRef(Type t) { return t == typeof(GameObject) || (typeof(Component).IsAssignableFrom(t) && t != typeof(Transform) || t == typeof(Transform)); }
+        static bool isRef(Type t) { return t == typeof(GameObject) || typeof(Component).IsAssignableFrom(t); }
 
         static int size(List<string> sizes, string field)
         {

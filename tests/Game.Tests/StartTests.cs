@@ -5,7 +5,12 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// the first scene as the host makes it: one object with InstallObject, then game time
+// the first scene as the host makes it: one object with InstallObject, then game time.
+// The game starts once a process (InApp keeps its pending requests in statics), so every test that needs
+// the running game shares this one start.
+[CollectionDefinition("game")]
+public class GameCollection : ICollectionFixture<StartFixture> { }
+
 public class StartFixture
 {
     public readonly string data = Path.Combine(Path.GetTempPath(), "game-" + System.Guid.NewGuid().ToString("N"));
@@ -21,7 +26,8 @@ public class StartFixture
     }
 }
 
-public class StartTests : IClassFixture<StartFixture>
+[Collection("game")]
+public class StartTests
 {
     readonly StartFixture vStart;
     public StartTests(StartFixture start) { vStart = start; }
@@ -63,5 +69,34 @@ public class StartTests : IClassFixture<StartFixture>
         again.loadFromDatabase(GameDataMgr.instance);
         Assert.Equal(1234ul, again.cash);
         Assert.True(File.Exists(Path.Combine(vStart.data, "localdata.db")));
+    }
+
+    [Fact]
+    public void APurchaseComesBackUnpaidAndAddsNoCash()
+    {
+        SaveInfomation save = GameDataMgr.instance.getGameData<SaveInfomation>(define.GameDataType.SaveInfomation);
+        ulong cash = save.cash;
+        bool answered = false;
+        InApp.InAppMgr.requestBuyProductInfo(InApp.InAppMgr.gInApp_01, (info, origin) => answered = true);
+        PlayerLoop.run(0.5f);
+        Assert.False(answered);
+        Assert.Equal(cash, save.cash);
+        Assert.Empty(Unity3DConsent.owned);
+        Assert.False(LayerMgr.instance.p_EventLock);
+    }
+
+    [Fact]
+    public void YesOrNoBoxAnswersItsCallerAndCloses()
+    {
+        foreach (string button in new[] { "pressedYes", "pressedNo" })
+        {
+            bool? answer = null;
+            Entity box = E_YesOrNoBox.create(string.Empty, "sure?", value => answer = value);
+            PlayerLoop.run(0.2f);
+            box.gameObject.SendMessage(button);
+            PlayerLoop.run(0.2f);
+            Assert.Equal(button == "pressedYes", answer);
+            Assert.False(box.gameObject.activeInHierarchy);
+        }
     }
 }
