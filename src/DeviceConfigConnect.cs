@@ -244,7 +244,7 @@ public class DeviceConfigConnect
         }
 
         public static void request(long _millisecond,
-            Action<DevicePluginStream.ResponesStream> _caller)
+            Action<DevicePluginStream.ResponesStream> _caller = null)
         {
             if (DevicePluginStream.shared() == null)
                 return;

@@ -304,7 +304,7 @@ public class E_Monster : Entity
     {
         if (vBehavior == null)
         {
-            vBehavior = SingletonObject<ClassObjectPool>.instance.pop<MonsterBehavior>();
+            vBehavior = SingletonObject<ClassObjectPool.ClassObjectPool>.instance.pop<MonsterBehavior>();
         }
 
         ulong idx = _stageMonsterGroups.vMonsterType.resourceIdx;
@@ -387,7 +387,7 @@ public class E_Monster : Entity
     {
         onFinish();
     }
-    public    void        doDamage(E_Unit _unit, float _damage,bool isSkillFiring)
+    public    void        doDamage(E_Unit _unit, float _damage,bool isSkillFiring = false)
     {
         if (null != _unit && _unit.units.idx == 1ul)
         {

@@ -84,6 +84,18 @@ namespace define
         coroutine,
     }
 
+    // text ids of the labels that the code names
+    public enum TERM_ID
+    {
+        CONDITION = 91,
+    }
+
+    // where a kind of cool-time item starts among the static cool-time items
+    public enum COOLTIME_ID
+    {
+        MISSION = 1,
+    }
+
     public enum IMPORTANT
     {
         low,

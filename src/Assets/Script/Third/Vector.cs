@@ -82,6 +82,20 @@ namespace rennotia
             vContain.Remove(_data);
         }
 
+        public void remove(int _index)
+        {
+            vContain.RemoveAt(_index);
+        }
+
+        // takes out the value at the index
+        public T pop(int _index)
+        {
+            T kValue = get(_index);
+            if (_index >= 0 && _index < vContain.Count)
+                vContain.RemoveAt(_index);
+            return kValue;
+        }
+
         public void remove(int _index, int _count)
         {
             vContain.RemoveRange(_index, _count);

@@ -100,7 +100,7 @@ public class E_Effect : Entity, IAnimation, E_GameColliderMgr.ICollider
     public void onParser(ulong _index, Entity _from)
     {
 		if (null == this.vBehavior)
-        	this.vBehavior = SingletonObject<ClassObjectPool>.instance.pop<EffectBehavior>();
+        	this.vBehavior = SingletonObject<ClassObjectPool.ClassObjectPool>.instance.pop<EffectBehavior>();
 
         this.vBehavior.onParser(this, _from);
 
@@ -218,7 +218,7 @@ public class E_Effect : Entity, IAnimation, E_GameColliderMgr.ICollider
 	public void onParser(ulong _index, Vector3 _pos)
 	{
 		if (null == this.vBehavior)
-			this.vBehavior = SingletonObject<ClassObjectPool>.instance.pop<EffectBehavior>();
+			this.vBehavior = SingletonObject<ClassObjectPool.ClassObjectPool>.instance.pop<EffectBehavior>();
 
 		this.vBehavior.onParser(this, null);
 

@@ -15,6 +15,7 @@ public class GameDataMgr : SingletonObject<GameDataMgr>
     {
         push(new StaticDataInfomation());
         push(new SaveInfomation());
+        push(new InGameInfomation());
         vGameDatas.get(define.GameDataType.StaticDataInfomation).loadDataBase();
     }
 

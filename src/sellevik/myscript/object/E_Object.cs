@@ -179,7 +179,7 @@ public class E_Object : Entity, IAnimation, E_GameColliderMgr.ICollider
 
         if (vBehavior == null)
         {
-            vBehavior = ClassObjectPool.instance.pop<ObjectBehavior>();
+            vBehavior = ClassObjectPool.ClassObjectPool.instance.pop<ObjectBehavior>();
         }
 
         Vector3 localPosition = Vector3.zero;
@@ -242,7 +242,7 @@ public class E_Object : Entity, IAnimation, E_GameColliderMgr.ICollider
 
         if (vBehavior == null)
         {
-            vBehavior = ClassObjectPool.instance.pop<ObjectBehavior>();
+            vBehavior = ClassObjectPool.ClassObjectPool.instance.pop<ObjectBehavior>();
         }
         
         if (null != vAnimator)
@@ -274,7 +274,7 @@ public class E_Object : Entity, IAnimation, E_GameColliderMgr.ICollider
 
         if (vBehavior == null)
         {
-            vBehavior = ClassObjectPool.instance.pop<ObjectBehavior>();
+            vBehavior = ClassObjectPool.ClassObjectPool.instance.pop<ObjectBehavior>();
         }
 
         if (null != vAnimator)

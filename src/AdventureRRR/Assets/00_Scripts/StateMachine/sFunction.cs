@@ -7,7 +7,7 @@ using behavior;
 
 namespace behavior
 {
-	public class sFunction
+	public class sFunction : global.sFunction
 	{
 		public sFunction()
 		{

@@ -29,3 +29,21 @@ public enum StageType
     normal,
     boss,
 }
+
+// the effects the actions name
+public class EffectType
+{
+    public const ulong StartRed = 3007;
+}
+
+// what a mission counts
+public enum eGoalType
+{
+    monsterkill = 1,
+    monsterdestory,
+    score,
+    gold,
+    actionskill,
+    itemdestory,
+    resurrection,
+}

@@ -9,3 +9,6 @@ namespace queen { }
 namespace queen.global { }
 namespace InAppUtility { }
 namespace SimpleDB { }
+namespace data.json { }
+namespace net.syvavo.sdk.parser { }
+namespace net.syvavo.sdk.info { }

@@ -23,6 +23,7 @@ namespace global
             {
                 case define.SceneType.logo: gSceneLoader = new LogoSceneLoader(); break;
                 case define.SceneType.main: gSceneLoader = new MainSceneLoader(); break;
+                case define.SceneType.game: gSceneLoader = new GameSceneLoader(); break;
                 default: gSceneLoader = null; return;
             }
             sValue.gInstallObject.StartCoroutine(gSceneLoader.loadScene());
@@ -73,6 +74,24 @@ namespace global
             return Newtonsoft.Json.JsonConvert.DeserializeObject<T>(_json);
         }
 
+        // true with the given percent of chance
+        public static bool gacha(float _percent)
+        {
+            return UnityEngine.Random.Range(0f, 100f) < _percent;
+        }
+
+        // the back key on the lobby: asks, and closes the app on yes
+        public static void requestGameOut()
+        {
+            E_GameOut.create(string.Empty, onLabelLoadText(92), answerGameOut);
+        }
+
+        static void answerGameOut(bool _value)
+        {
+            if (_value)
+                sValue.gInstallObject.goGameOut();
+        }
+
         // true when the store version is newer than the running one
         public static bool isUpdateVersion(string _appVersion, string _storeVersion)
         {
@@ -113,7 +132,8 @@ namespace global
         //----------------------------------------------------------------------------------------------------
         // time
         //----------------------------------------------------------------------------------------------------
-        public static float worldTime { get { return Time.deltaTime; } }
+        // the world's step: game time scaled by sValue.gWorldTime (0 while the world stands)
+        public static float worldTime { get { return Time.deltaTime * sValue.gWorldTime; } }
         public static float uiTime { get { return Time.unscaledDeltaTime; } }
 
         //----------------------------------------------------------------------------------------------------
@@ -137,6 +157,24 @@ namespace global
         public static float getCameraWorldSize()
         {
             return sValue.gResolutionHeight * 0.5f / sValue.gPixelToUnits;
+        }
+
+        public static float pixelToWorld(float _pixel)
+        {
+            return _pixel / sValue.gPixelToUnits;
+        }
+
+        // the screen in world units, centred on the origin
+        public static Rect worldRect()
+        {
+            float kWidth = pixelToWorld(sValue.gResolutionWidth), kHeight = pixelToWorld(sValue.gResolutionHeight);
+            return new Rect(-kWidth * 0.5f, -kHeight * 0.5f, kWidth, kHeight);
+        }
+
+        // the laid-out width over the screen's real width
+        public static float getBaseWidthPerWidth()
+        {
+            return (float)sValue.gResolutionWidth / Screen.width;
         }
 
         public static Vector2 pixelToWorld(float _width, float _height)
@@ -190,6 +228,33 @@ namespace global
             return new Vector3(_value.x, _value.y, _z);
         }
 
+        public static Vector3 toVector3(float _x, float _y)
+        {
+            return new Vector3(_x, _y, 0f);
+        }
+
+        public static Vector3 toVector3(float _x, float _y, float _z)
+        {
+            return new Vector3(_x, _y, _z);
+        }
+
+        public static Vector2 toVector2(float _x, float _y)
+        {
+            return new Vector2(_x, _y);
+        }
+
+        // a vector that stands for nothing: not a number, or the empty vector
+        public static bool isEmptyVector(Vector3 _value)
+        {
+            return float.IsNaN(_value.x) || float.IsNaN(_value.y) || _value == sValue.gEmptyVector3;
+        }
+
+        // the signed angle in degrees from one direction to the other, about z
+        public static float vectorFromAngle(Vector3 _from, Vector3 _to)
+        {
+            return Mathf.Atan2(_from.x * _to.y - _from.y * _to.x, _from.x * _to.x + _from.y * _to.y) * Mathf.Rad2Deg;
+        }
+
         public static Vector2 toVector2(Vector3 _value)
         {
             return new Vector2(_value.x, _value.y);
@@ -209,6 +274,15 @@ namespace global
             return _conner;
         }
 
+        // the corners of the bounds in the transform's space, in the world
+        public static Vector3[] getBoundConner(Transform _trans, Bounds _bounds, ref Vector3[] _conner)
+        {
+            getBoundConner(_bounds, ref _conner);
+            for (int i = 0; i < _conner.Length; ++i)
+                _conner[i] = _trans.TransformPoint(_conner[i]);
+            return _conner;
+        }
+
         // the camera's view corners in world space
         public static Vector3[] getBoundConner(Camera _camera)
         {
@@ -221,6 +295,65 @@ namespace global
             for (int i = 1; i < _conner.Length; ++i)
                 kBounds.Encapsulate(_conner[i]);
             return kBounds;
+        }
+
+        // grows the bounds by the renderer's
+        public static Bounds getBoundsEncapsulate(Renderer _renderer, ref Bounds _bounds)
+        {
+            if (null == _renderer)
+                return _bounds;
+            if (_bounds.size == Vector3.zero && _bounds.center == Vector3.zero)
+                _bounds = _renderer.bounds;
+            else
+                _bounds.Encapsulate(_renderer.bounds);
+            return _bounds;
+        }
+
+        // true when the boxes of the two corner sets overlap
+        public static bool isCollider(Vector3[] _a, Vector3[] _b)
+        {
+            Bounds kA = getBounds(_a), kB = getBounds(_b);
+            return kA.min.x <= kB.max.x && kA.max.x >= kB.min.x && kA.min.y <= kB.max.y && kA.max.y >= kB.min.y;
+        }
+
+        // true when the two colliders' boxes touch
+        public static bool boxCollider2D(BasicCollider _a, BasicCollider _b)
+        {
+            if (null == _a || null == _b)
+                return false;
+            return _a.collider2d.isCollusion(_b.collider2d);
+        }
+
+        // the move that brings the corners back inside the box
+        public static Vector3 pullBox2D(Vector3[] _box, Vector3[] _conner)
+        {
+            Bounds kBox = getBounds(_box), kIn = getBounds(_conner);
+            Vector3 kMove = Vector3.zero;
+            if (kIn.min.x < kBox.min.x) kMove.x = kBox.min.x - kIn.min.x;
+            else if (kIn.max.x > kBox.max.x) kMove.x = kBox.max.x - kIn.max.x;
+            if (kIn.min.y < kBox.min.y) kMove.y = kBox.min.y - kIn.min.y;
+            else if (kIn.max.y > kBox.max.y) kMove.y = kBox.max.y - kIn.max.y;
+            return kMove;
+        }
+
+        // the shortest move that takes the other box out of this one
+        public static Vector3 pushOutBox2D(Vector3[] _self, Vector3[] _other)
+        {
+            Bounds kSelf = getBounds(_self), kOther = getBounds(_other);
+            if (!isCollider(_self, _other))
+                return Vector3.zero;
+            float kLeft = kSelf.min.x - kOther.max.x, kRight = kSelf.max.x - kOther.min.x;
+            float kDown = kSelf.min.y - kOther.max.y, kUp = kSelf.max.y - kOther.min.y;
+            float kX = Mathf.Abs(kLeft) < Mathf.Abs(kRight) ? kLeft : kRight;
+            float kY = Mathf.Abs(kDown) < Mathf.Abs(kUp) ? kDown : kUp;
+            return Mathf.Abs(kX) < Mathf.Abs(kY) ? new Vector3(kX, 0f, 0f) : new Vector3(0f, kY, 0f);
+        }
+
+        // the position held inside the rectangle of the corners
+        public static Vector3 InRect2D(Vector3[] _rect, Vector3 _position)
+        {
+            Bounds kRect = getBounds(_rect);
+            return new Vector3(Mathf.Clamp(_position.x, kRect.min.x, kRect.max.x), Mathf.Clamp(_position.y, kRect.min.y, kRect.max.y), _position.z);
         }
 
         // gives the object a box collider around its sprite, once
@@ -254,7 +387,7 @@ namespace global
     }
 }
 
-public class sFunction : global.sFunction { }
+public class sFunction : behavior.sFunction { }
 
 namespace rennotia { public class sFunction : global.sFunction { } }
 namespace utillity { public class sFunction : global.sFunction { } }

@@ -27,6 +27,7 @@ public class TouchMgr : SingletonObject<TouchMgr>
         public Vector2 deltaPosition = Vector2.zero;
         public GameObject touchInObject = null;
         public GameObject touchOnObject = null;
+        public GameObject touchOutObject = null;
     }
 
     private Vector<TouchRegistry> vRegistries = new Vector<TouchRegistry>();
@@ -64,6 +65,8 @@ public class TouchMgr : SingletonObject<TouchMgr>
                 kInfo.touchInObject = kRegistry.vTarget;
                 kInfo.touchOnObject = kRegistry.vTarget;
             }
+            if (kTouch.phase == TouchPhase.Ended || kTouch.phase == TouchPhase.Canceled)
+                kInfo.touchOutObject = kInfo.touchOnObject;
             if (kTouch.phase == TouchPhase.Began) kRegistry.vCaller.onTouchIn(kRegistry, kInfo);
             else if (kTouch.phase == TouchPhase.Ended || kTouch.phase == TouchPhase.Canceled) kRegistry.vCaller.onTouchOut(kRegistry, kInfo);
             else kRegistry.vCaller.onTouch(kRegistry, kInfo);
@@ -79,4 +82,12 @@ public class TouchMgr : SingletonObject<TouchMgr>
         Camera kCamera = LayerMgr.instance.p_UICamera;
         return null == kCamera || kCollider.OverlapPoint(kCamera.ScreenToWorldPoint(_screen));
     }
+}
+
+//----------------------------------------------------------------------------------------------------
+// whether a finger is on the screen now
+//----------------------------------------------------------------------------------------------------
+public static class TouchEvent
+{
+    public static bool isTouch { get { return Input.touchCount > 0 && Input.GetMouseButton(0); } }
 }

@@ -261,7 +261,7 @@ public class E_Firing : Entity, IAnimation, E_GameColliderMgr.ICollider
 
         if (null == vBehavior)
         {
-            vBehavior = ClassObjectPool.instance.pop<FiringBehavior>();
+            vBehavior = ClassObjectPool.ClassObjectPool.instance.pop<FiringBehavior>();
         }
 
         vBehavior.onParser(gameObject, _unit.gameObject, null);
@@ -305,7 +305,7 @@ public class E_Firing : Entity, IAnimation, E_GameColliderMgr.ICollider
 
         if (null == vBehavior)
         {
-            vBehavior = ClassObjectPool.instance.pop<FiringBehavior>();
+            vBehavior = ClassObjectPool.ClassObjectPool.instance.pop<FiringBehavior>();
         }
 
         vBehavior.onParser(gameObject, _monster.gameObject, null);
@@ -343,7 +343,7 @@ public class E_Firing : Entity, IAnimation, E_GameColliderMgr.ICollider
 
         if (null == vBehavior)
         {
-            vBehavior = ClassObjectPool.instance.pop<FiringBehavior>();
+            vBehavior = ClassObjectPool.ClassObjectPool.instance.pop<FiringBehavior>();
         }
 
         vBehavior.onParser(gameObject, _monster.gameObject, null);
@@ -386,7 +386,7 @@ public class E_Firing : Entity, IAnimation, E_GameColliderMgr.ICollider
 
         if (null == vBehavior)
         {
-            vBehavior = ClassObjectPool.instance.pop<FiringBehavior>();
+            vBehavior = ClassObjectPool.ClassObjectPool.instance.pop<FiringBehavior>();
         }
 
         vBehavior.onParser(gameObject, _firing.gameObject, null);

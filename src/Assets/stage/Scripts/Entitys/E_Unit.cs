@@ -453,7 +453,7 @@ public class E_Unit : Entity, behavior.IAnimation, E_GameColliderMgr.ICollider, 
 
         if (null == vBehavior)
         {
-            vBehavior = SingletonObject<ClassObjectPool>.instance.pop<behavior.UnitBehavior>();
+            vBehavior = SingletonObject<ClassObjectPool.ClassObjectPool>.instance.pop<behavior.UnitBehavior>();
         }
 
         vBehavior.pushAction("skin1", "run", behavior.sFunction.createAction(11001));

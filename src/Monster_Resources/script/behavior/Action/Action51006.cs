@@ -1,5 +1,5 @@
 using UnityEngine;
-using ShakeIt;
+using ICommand = ShakeIt.ICommand; using Command = ShakeIt.Command;
 using utillity;
 using define;
 using rennotia;

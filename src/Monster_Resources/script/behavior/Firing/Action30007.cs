@@ -1,5 +1,5 @@
 using UnityEngine;
-using ShakeIt;
+using static ShakeIt;
 using utillity;
 using define;
 using rennotia;
@@ -18,7 +18,7 @@ namespace behavior
             base.onStart(_me, _from, _to);
             vFiring.sortType = Entity.SortType.top;
 
-            vFiring.transform.Rotate(0, 0, Random.Range(-180f, 180f));
+            vFiring.transform.Rotate(0, 0, UnityEngine.Random.Range(-180f, 180f));
         }
 
         public override bool doReturn()

@@ -1,5 +1,5 @@
 using UnityEngine;
-using ShakeIt;
+using static ShakeIt;
 using utillity;
 using rennotia;
 using define;

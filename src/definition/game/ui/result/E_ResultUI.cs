@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 
-using staticData = StaticDataInfomation.Infomation;
 
 public class E_ResultUI : Entity, IDataInfomation, ADMobConnect.IADMobEvent, UnityAdsConnect.IUnityAdsEvent
 {

@@ -15,7 +15,7 @@ namespace behavior
 		private float vUpCheck;
 		private float vDownCheck;
 		private float vRandValueX;
-		private Action vfUpdateDir;
+		private System.Action vfUpdateDir;
 		private Vector3 vDir = Vector3.zero;
 		private Signal vSignal = new Signal();
 

@@ -38,7 +38,7 @@ public class Missionslot : MonoBehaviour
             vSlot.GrayScale(1);
             vIcon.spriteName = "m_08";
 
-            vCooltimeLabel.text = global.sFunction.onLabelLoadText((int)global.define.TERM_ID.CONDITION);
+            vCooltimeLabel.text = global.sFunction.onLabelLoadText((int)define.TERM_ID.CONDITION);
             vSoulstone.gameObject.SetActive(false);
             vMaxValueLabel.gameObject.SetActive(false);
             vClear.gameObject.SetActive(false);
@@ -49,7 +49,7 @@ public class Missionslot : MonoBehaviour
             vNameLabel.gameObject.SetActive(true);
             vCooltimeLabel.gameObject.SetActive(false);
             vSlot.GrayScale(0);
-            var vSaveInfomation = global.SingletonObject<GameDataMgr>.instance.getGameData<SaveInfomation>(global.define.GameDataType.SaveInfomation);
+            var vSaveInfomation = global.SingletonObject<GameDataMgr>.instance.getGameData<SaveInfomation>(define.GameDataType.SaveInfomation);
             vSaveMission = vSaveInfomation.getMissions(_Missions.idx);
             vMaxValueLabel.gameObject.SetActive(true);
             vTimerLabel.gameObject.SetActive(false);
@@ -86,7 +86,7 @@ public class Missionslot : MonoBehaviour
     #region MissionCooltime
     void onMissionCooltime()
     {
-        var vSaveInfomation = global.SingletonObject<global.GameDataMgr>.instance.getGameData<SaveInfomation>(global.define.GameDataType.SaveInfomation);
+        var vSaveInfomation = global.SingletonObject<GameDataMgr>.instance.getGameData<SaveInfomation>(define.GameDataType.SaveInfomation);
         if (isAvailableMissinCooltime())
         {
             if (vMissionCooltimeItem == null)
@@ -126,9 +126,9 @@ public class Missionslot : MonoBehaviour
 
     public void doPushMissionCooltime(int _CooltimeItemidx)
     {
-        var vStaticDataInfomation = global.SingletonObject<global.GameDataMgr>.instance.getGameData<global.StaticDataInfomation>(global.define.GameDataType.StaticDataInfomation);
-        var vSaveInfomation = global.SingletonObject<global.GameDataMgr>.instance.getGameData<global.SaveInfomation>(global.define.GameDataType.SaveInfomation);
-        vCooltimeItem = vStaticDataInfomation.cooltimeItems.get((ulong)(_CooltimeItemidx + (int)global.define.COOLTIME_ID.MISSION));
+        var vStaticDataInfomation = global.SingletonObject<GameDataMgr>.instance.getGameData<StaticDataInfomation>(define.GameDataType.StaticDataInfomation);
+        var vSaveInfomation = global.SingletonObject<GameDataMgr>.instance.getGameData<SaveInfomation>(define.GameDataType.SaveInfomation);
+        vCooltimeItem = vStaticDataInfomation.cooltimeItems.get((ulong)(_CooltimeItemidx + (int)define.COOLTIME_ID.MISSION));
         vMissionCooltimeItem = vSaveInfomation.pushCooltimeItem(vCooltimeItem);
         vSaveInfomation.onSave();
     }

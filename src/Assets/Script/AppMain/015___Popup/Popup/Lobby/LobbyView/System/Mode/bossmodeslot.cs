@@ -20,7 +20,7 @@ public class bossmodeslot : MonoBehaviour
         get
         {
             if (vSaveInfomation == null)
-                vSaveInfomation = SingletonObject<GameDataMgr>.instance.getGameData<SaveInfomation>(global.define.GameDataType.SaveInfomation);
+                vSaveInfomation = SingletonObject<GameDataMgr>.instance.getGameData<SaveInfomation>(define.GameDataType.SaveInfomation);
             return vSaveInfomation;
         }
     }
