@@ -62,21 +62,29 @@ static class Program
         return null;
     }
 
-    // the screen: the active entities, top layer first, with the visible labels' text and the sprites' names
+    // the screen: the entities in the layers, top layer first, with the visible labels' text and the sprites' names
     static void look()
     {
-        List<Entity> entities = new List<Entity>(UnityEngine.Object.FindObjectsOfType<Entity>());
-        entities.Sort((a, b) => b.p_LayerType != a.p_LayerType ? b.p_LayerType.CompareTo(a.p_LayerType) : b.p_Type.CompareTo(a.p_Type));
-        if (entities.Count == 0) Console.WriteLine("(nothing on the screen)");
-        foreach (Entity e in entities)
+        bool any = false;
+        define.LayerType[] layers = { define.LayerType.topui, define.LayerType.highui, define.LayerType.ui, define.LayerType.fieldui, define.LayerType.field, define.LayerType.tile };
+        foreach (define.LayerType layer in layers)
         {
-            Console.WriteLine("[" + e.p_LayerType + "] " + e.gameObject.name.Replace("(Clone)", "") + " (" + e.GetType().Name + ")");
-            foreach (UIWidget wdg in e.GetComponentsInChildren<UIWidget>())
+            List<Entity> entities = new List<Entity>(new HashSet<Entity>(LayerMgr.instance.getEntityList(layer).vValuesArray));
+            entities.Sort((a, b) => b.p_Type.CompareTo(a.p_Type));
+            foreach (Entity e in entities)
             {
-                if (!wdg.isVisible) continue;
-                if (wdg is UILabel && ((UILabel)wdg).text.Length > 0) Console.WriteLine("  " + wdg.gameObject.name + ": \"" + ((UILabel)wdg).text.Replace("\n", " ") + "\"");
-                else if (wdg is UISprite && ((UISprite)wdg).spriteName.Length > 0) Console.WriteLine("  " + wdg.gameObject.name + ": [" + ((UISprite)wdg).spriteName + "]");
+                // a pooled entity waits far off the screen (E_GameResourceMgr parks it at 1000, 1000)
+                if (e == null || !e.gameObject.activeInHierarchy || Mathf.Abs(e.transform.position.x) > 100f || Mathf.Abs(e.transform.position.y) > 100f) continue;
+                any = true;
+                Console.WriteLine("[" + layer + "] " + e.gameObject.name.Replace("(Clone)", "") + " (" + e.GetType().Name + ")");
+                foreach (UIWidget wdg in e.GetComponentsInChildren<UIWidget>())
+                {
+                    if (!wdg.isVisible) continue;
+                    if (wdg is UILabel && ((UILabel)wdg).text.Length > 0) Console.WriteLine("  " + wdg.gameObject.name + ": \"" + ((UILabel)wdg).text.Replace("\n", " ") + "\"");
+                    else if (wdg is UISprite && ((UISprite)wdg).spriteName.Length > 0) Console.WriteLine("  " + wdg.gameObject.name + ": [" + ((UISprite)wdg).spriteName + "]");
+                }
             }
         }
+        if (!any) Console.WriteLine("(nothing on the screen)");
     }
 }

@@ -130,11 +130,12 @@ namespace UnityEngine
             if (go.activeInHierarchy) activateTree(go);
         }
 
+        // every behaviour active when the tree comes alive is awoken, even when an earlier Awake deactivates its object
         internal static void activateTree(GameObject go)
         {
             foreach (MonoBehaviour b in go.GetComponentsInChildren<MonoBehaviour>(false))
             {
-                if (!Object.alive(b) || !b.gameObject.activeInHierarchy) continue;
+                if (!Object.alive(b)) continue;
                 if (!b.vAwoken) { b.vAwoken = true; message(b, "Awake"); }
                 if (b.vEnabled && Object.alive(b) && b.gameObject.activeInHierarchy) message(b, "OnEnable");
             }

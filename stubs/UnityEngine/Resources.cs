@@ -33,7 +33,12 @@ namespace UnityEngine
                     if (File.Exists(Path.Combine(root, path + ext))) return new TextAsset(File.ReadAllText(Path.Combine(root, path + ext))) { name = Path.GetFileName(path) };
                 if (type == typeof(TextAsset)) return null;
             }
-            Type t = type != typeof(Object) ? type : path.StartsWith("sounds/") ? typeof(AudioClip) : typeof(Texture2D);
+            Type t = type != typeof(Object) ? type : untypedArt(path);
+            if (t == null)
+            {
+                Debug.LogError("Resources.Load: no prefab '" + path + "'");
+                return null;
+            }
             Object blank = placeholder(t);
             if (blank != null) blank.name = Path.GetFileName(path);
             return blank;
@@ -42,6 +47,15 @@ namespace UnityEngine
         public static Object[] LoadAll(string path, Type type) { return new[] { Load(path, type) }; }
         public static AsyncOperation UnloadUnusedAssets() { return new AsyncOperation(); }
         public static void UnloadAsset(Object asset) { }
+
+        // what an untyped load finds where no prefab file stands: sounds under sounds/, Spine data under a numbered name
+        static Type untypedArt(string path)
+        {
+            if (path.StartsWith("sounds/")) return typeof(AudioClip);
+            string file = Path.GetFileName(path);
+            if (file.Length > 0 && file.TrimStart('0', '1', '2', '3', '4', '5', '6', '7', '8', '9').Length == 0) return typeof(Spine.Unity.SkeletonDataAsset);
+            return null;
+        }
 
         static Object placeholder(Type t)
         {
@@ -62,7 +76,8 @@ namespace UnityEngine
         }
     }
 
-    // builds a prefab from its text: "name: Component, Component, field[N]", two spaces of indent a level
+    // builds a prefab from its text: "name: Component, Component, field[N], list=object.method, @layer, inactive",
+    // two spaces of indent a level
     internal static class Prefab
     {
         static readonly Dictionary<string, Type> gTypes = new Dictionary<string, Type>();
@@ -89,6 +104,7 @@ namespace UnityEngine
                         string item = part.Trim();
                         if (item.Length == 0) continue;
                         if (item == "inactive") { go.vActiveSelf = false; continue; }
+                        if (item.StartsWith("@")) { go.layer = LayerMask.NameToLayer(item.Substring(1)); continue; }
                         if (item.Contains("[")) { arrays[go].Add(item); continue; }
                         if (item.Contains("=")) { links.Add(new KeyValuePair<GameObject, string>(go, item)); continue; }
                         Type type = find(item);
@@ -148,7 +164,10 @@ namespace UnityEngine
         static Type[] safeTypes(Assembly a) { try { return a.GetTypes(); } catch (ReflectionTypeLoadException e) { return Array.FindAll(e.Types, x => x != null); } }
 
         // each [SerializeField]/public field of a Component/GameObject type left empty gets the child named after it, or a blank one
-        static void fill(GameObject go, List<string> arraySizes)
+        static void fill(GameObject go, List<string> arraySizes) { fill(go, arraySizes, 0); }
+
+        // a blank child's own fields are filled as well, three levels down at the most
+        static void fill(GameObject go, List<string> arraySizes, int depth)
         {
             foreach (Component c in go.components.ToArray())
             {
@@ -164,11 +183,11 @@ namespace UnityEngine
                             if (current != null && current.Length > 0) continue;
                             int n = size(arraySizes, f.Name);
                             Array a = Array.CreateInstance(ft.GetElementType(), n);
-                            for (int i = 0; i < n; i++) a.SetValue(child(go, f.Name + "[" + i + "]", ft.GetElementType()), i);
+                            for (int i = 0; i < n; i++) a.SetValue(child(go, f.Name + "[" + i + "]", ft.GetElementType(), depth), i);
                             f.SetValue(c, a);
                         }
                         else if (isRef(ft) && f.GetValue(c) == null)
-                            f.SetValue(c, child(go, f.Name, ft));
+                            f.SetValue(c, child(go, f.Name, ft, depth));
                     }
             }
         }
@@ -185,7 +204,7 @@ namespace UnityEngine
             return 0;
         }
 
-        static object child(GameObject go, string name, Type type)
+        static object child(GameObject go, string name, Type type, int depth)
         {
             Transform found = find(go.transform, name);
             GameObject target;
@@ -198,7 +217,11 @@ namespace UnityEngine
             }
             if (type == typeof(GameObject)) return target;
             Component comp = target.GetComponent(type);
-            if (comp == null && !type.IsAbstract && !type.IsInterface) comp = target.attach(type);
+            if (comp == null && !type.IsAbstract && !type.IsInterface)
+            {
+                comp = target.attach(type);
+                if (found == null && depth < 3) fill(target, new List<string>(), depth + 1);
+            }
             return comp;
         }
 

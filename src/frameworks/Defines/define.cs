@@ -93,7 +93,7 @@ namespace define
     // where a kind of cool-time item starts among the static cool-time items
     public enum COOLTIME_ID
     {
-        MISSION = 1,
+        MISSION = 3,
     }
 
     public enum IMPORTANT

@@ -1,10 +1,12 @@
 //----------------------------------------------------------------------------------------------------
-// one kind of game data kept by GameDataMgr; write() tells the entities connected to it
+// one kind of game data kept by GameDataMgr; write() marks it, and GameDataMgr tells the connected entities
+// once in its next update (a listener that writes while it reads does not call itself again)
 //----------------------------------------------------------------------------------------------------
 public class GameData
 {
     protected define.GameDataType vDataType;
     protected SqliteProperty vDataBase = null;
+    private bool vIsWrite = false;
 
     public define.GameDataType p_DataType { get { return vDataType; } }
 
@@ -32,8 +34,17 @@ public class GameData
 
     public void write()
     {
+        vIsWrite = true;
+    }
+
+    // true once after a write: the written data is handed on
+    public bool onWrite()
+    {
+        if (!vIsWrite)
+            return false;
+        vIsWrite = false;
         writeData();
-        GameDataMgr.instance.updateGameData(this);
+        return true;
     }
 }
 

@@ -28,7 +28,11 @@ public class GameDataMgr : SingletonObject<GameDataMgr>
     void Update()
     {
         foreach (GameData kData in vGameDatas.vValuesArray)
+        {
             kData.gameDataUpDate();
+            if (kData.onWrite())
+                updateGameData(kData);
+        }
     }
 
     void OnApplicationPause(bool _pause)
