@@ -138,13 +138,13 @@ INSERT INTO StartPositionType ("idx") VALUES ('8');
 INSERT INTO PatternType ("idx") VALUES ('1');
 
 -- MonsterCollider
-INSERT INTO MonsterCollider ("idx", "center", "size") VALUES ('1', '0:0.5:0', '1:1:0');
-INSERT INTO MonsterCollider ("idx", "center", "size") VALUES ('2', '0:0.5:0', '1:1:0');
-INSERT INTO MonsterCollider ("idx", "center", "size") VALUES ('3', '0:0.5:0', '1:1:0');
-INSERT INTO MonsterCollider ("idx", "center", "size") VALUES ('4', '0:1:0', '2:2:0');
-INSERT INTO MonsterCollider ("idx", "center", "size") VALUES ('5', '0:0.5:0', '1:1:0');
-INSERT INTO MonsterCollider ("idx", "center", "size") VALUES ('6', '0:0.5:0', '1:1:0');
-INSERT INTO MonsterCollider ("idx", "center", "size") VALUES ('7', '0:0.5:0', '1:1:0');
+INSERT INTO MonsterCollider ("idx", "center", "size") VALUES ('1', '0:0.5:0', '1.6:1.6:0');
+INSERT INTO MonsterCollider ("idx", "center", "size") VALUES ('2', '0:0.5:0', '1.6:1.6:0');
+INSERT INTO MonsterCollider ("idx", "center", "size") VALUES ('3', '0:0.5:0', '1.6:1.6:0');
+INSERT INTO MonsterCollider ("idx", "center", "size") VALUES ('4', '0:1:0', '2.4:2.4:0');
+INSERT INTO MonsterCollider ("idx", "center", "size") VALUES ('5', '0:0.5:0', '1.6:1.6:0');
+INSERT INTO MonsterCollider ("idx", "center", "size") VALUES ('6', '0:0.5:0', '1.6:1.6:0');
+INSERT INTO MonsterCollider ("idx", "center", "size") VALUES ('7', '0:0.5:0', '1.6:1.6:0');
 
 -- MonsterGunPoint
 INSERT INTO MonsterGunPoint ("idx", "topLeft", "top", "topRight", "left", "center", "right", "bottomLeft", "bottom", "bottomRight") VALUES ('1', 'none', 'none', 'none', 'none', 'none', 'none', 'none', '0:-0.5:0', 'none');
@@ -156,8 +156,8 @@ INSERT INTO MonsterGunPoint ("idx", "topLeft", "top", "topRight", "left", "cente
 INSERT INTO MonsterGunPoint ("idx", "topLeft", "top", "topRight", "left", "center", "right", "bottomLeft", "bottom", "bottomRight") VALUES ('7', 'none', 'none', 'none', 'none', 'none', 'none', 'none', '0:-0.5:0', 'none');
 
 -- Monsters
-INSERT INTO Monsters ("idx", "typeIdx", "positionType", "gunsIdx", "moveDownSpeed", "moveSideSpeed", "attackSpeed", "attackPower", "damageKnockback", "health", "point", "lifeCount", "size", "colors", "desc") VALUES ('1', '1', '1', '0', '1', '0', '1', '1', '0', '3', '10', '1', '1:1:1', '1:1:1', 'walker');
-INSERT INTO Monsters ("idx", "typeIdx", "positionType", "gunsIdx", "moveDownSpeed", "moveSideSpeed", "attackSpeed", "attackPower", "damageKnockback", "health", "point", "lifeCount", "size", "colors", "desc") VALUES ('2', '1', '1', '6', '1', '0', '1', '1', '0', '5', '20', '1', '1:1:1', '0.5:1:0.5', 'shooter');
+INSERT INTO Monsters ("idx", "typeIdx", "positionType", "gunsIdx", "moveDownSpeed", "moveSideSpeed", "attackSpeed", "attackPower", "damageKnockback", "health", "point", "lifeCount", "size", "colors", "desc") VALUES ('1', '1', '1', '0', '0.8', '0', '1', '1', '0', '2', '10', '1', '1:1:1', '1:1:1', 'walker');
+INSERT INTO Monsters ("idx", "typeIdx", "positionType", "gunsIdx", "moveDownSpeed", "moveSideSpeed", "attackSpeed", "attackPower", "damageKnockback", "health", "point", "lifeCount", "size", "colors", "desc") VALUES ('2', '1', '1', '6', '0.8', '0', '1', '1', '0', '3', '20', '1', '1:1:1', '0.5:1:0.5', 'shooter');
 INSERT INTO Monsters ("idx", "typeIdx", "positionType", "gunsIdx", "moveDownSpeed", "moveSideSpeed", "attackSpeed", "attackPower", "damageKnockback", "health", "point", "lifeCount", "size", "colors", "desc") VALUES ('3', '4', '1', '6', '0.5', '0', '1', '1', '0', '50', '200', '1', '2:2:1', '1:0.5:0.5', 'boss');
 
 -- MonsterGroup
