@@ -1,0 +1,83 @@
+using UnityEngine;
+using Xunit;
+
+public partial class GameSession
+{
+    [Fact]
+    public void S2_01_AStageSpawnsItsFirstWaveFromTheStaticData()
+    {
+        startStage();
+        Assert.Equal(1ul, inGame.currentStage.idx);
+        Assert.True(play(10f, () => LayerMgr.instance.getEntityList(define.EntityType.monster).count > 0));
+        // the first group of stage 1 is three walkers (MonsterGroup 1)
+        PlayerLoop.step(1f / 30f);
+        rennotia.Vector<Entity> monsters = LayerMgr.instance.getEntityList(define.EntityType.monster);
+        Assert.Equal(3, monsters.count);
+        Assert.Equal(1ul, ((E_Monster)monsters.get(0)).monsterExtend.vMonster.idx);
+    }
+
+    [Fact]
+    public void S2_02_TheUnitsFiringKillsAMonsterAndAddsItsPoints()
+    {
+        ulong score = inGame.score;
+        Assert.True(play(30f, () => inGame.monsterKill > 0));
+        Assert.True(inGame.score >= score + 10);
+    }
+
+    [Fact]
+    public void S2_03_TheBackKeyOpensThePauseAndContinueGoesOn()
+    {
+        Input.release();
+        Input.press(KeyCode.Escape);
+        PlayerLoop.run(0.5f);
+        Assert.NotNull(find<E_PauseUI>());
+        Assert.Equal(0f, global.sValue.gWorldTime);
+        tap<E_PauseUI>("onPressedContinue");
+        PlayerLoop.run(4f);
+        Assert.Null(find<E_PauseUI>());
+        Assert.Equal(1f, global.sValue.gWorldTime);
+    }
+
+    [Fact]
+    public void S2_04_TheUnitsDeathOpensTheGameOver()
+    {
+        Assert.True(play(120f, () => find<E_GameoverUI>() != null));
+        Assert.Equal(0f, global.sValue.gWorldTime);
+    }
+
+    [Fact]
+    public void S2_05_TheResultWritesTheRunIntoTheSaveData()
+    {
+        ulong score = inGame.score, gold = save.gold;
+        tap<E_GameoverUI>("onPressdResult");
+        PlayerLoop.run(1f);
+        tap<E_MissionResultUI>("onPressedGoResult");
+        PlayerLoop.run(1f);
+        Assert.NotNull(find<E_ResultUI>());
+        tap<E_ResultUI>("onPressedGoMain");
+        PlayerLoop.run(2f);
+        Assert.NotNull(find<E_MainGameUI>());
+        Assert.True(score > 0);
+        Assert.Equal(score, save.score);
+        Assert.True(save.gold >= gold);
+        SaveInfomation again = new SaveInfomation();
+        again.init();
+        again.loadFromDatabase(GameDataMgr.instance);
+        Assert.Equal(score, again.score);
+    }
+
+    [Fact]
+    public void S2_06_TheColliderManagerSeesAUnitOnAMonsterAndNotFarApart()
+    {
+        E_Unit unit = find<E_Unit>();
+        E_Monster monster = E_GameResourceMgr.gGameResourceMgr.pop<E_Monster>("monster", "monster");
+        monster.gameObject.SetActive(true);
+        ((E_GameColliderMgr.ICollider)monster).objectCollider().setCollider(Vector2.zero, Vector2.one);
+        ((E_GameColliderMgr.ICollider)unit).objectCollider().setCollider(Vector2.zero, Vector2.one);
+        monster.transform.position = unit.transform.position + new Vector3(0.5f, 0.5f, 0f);
+        Assert.True(E_GameColliderMgr.Collider.isCollider(unit, monster));
+        monster.transform.position = unit.transform.position + new Vector3(3f, 3f, 0f);
+        Assert.False(E_GameColliderMgr.Collider.isCollider(unit, monster));
+        E_GameResourceMgr.gGameResourceMgr.push("monster", "monster", monster);
+    }
+}
