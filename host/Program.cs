@@ -75,14 +75,20 @@ static class Program
             {
                 // a pooled entity waits far off the screen (E_GameResourceMgr parks it at 1000, 1000)
                 if (e == null || !e.gameObject.activeInHierarchy || Mathf.Abs(e.transform.position.x) > 100f || Mathf.Abs(e.transform.position.y) > 100f) continue;
-                any = true;
-                Console.WriteLine("[" + layer + "] " + e.gameObject.name.Replace("(Clone)", "") + " (" + e.GetType().Name + ")");
+                List<string> shown = new List<string>();
                 foreach (UIWidget wdg in e.GetComponentsInChildren<UIWidget>())
                 {
                     if (!wdg.isVisible) continue;
-                    if (wdg is UILabel && ((UILabel)wdg).text.Length > 0) Console.WriteLine("  " + wdg.gameObject.name + ": \"" + ((UILabel)wdg).text.Replace("\n", " ") + "\"");
-                    else if (wdg is UISprite && ((UISprite)wdg).spriteName.Length > 0) Console.WriteLine("  " + wdg.gameObject.name + ": [" + ((UISprite)wdg).spriteName + "]");
+                    if (wdg is UILabel && ((UILabel)wdg).text.Length > 0) shown.Add("  " + wdg.gameObject.name + ": \"" + ((UILabel)wdg).text.Replace("\n", " ") + "\"");
+                    else if (wdg is UISprite && ((UISprite)wdg).spriteName.Length > 0) shown.Add("  " + wdg.gameObject.name + ": [" + ((UISprite)wdg).spriteName + "]");
                 }
+                foreach (MonoBehaviour b in e.GetComponentsInChildren<MonoBehaviour>())
+                    if ((b is UIButton || b is UIToggle) && b.gameObject != e.gameObject) shown.Add("  " + b.gameObject.name + ": <" + b.GetType().Name + (b is UIToggle && ((UIToggle)b).value ? " on" : "") + ">");
+                // a UI entity that shows nothing is not seen
+                if (shown.Count == 0 && layer >= define.LayerType.fieldui && layer != define.LayerType.field && e.GetComponentsInChildren<UIWidget>().Length > 0) continue;
+                any = true;
+                Console.WriteLine("[" + layer + "] " + e.gameObject.name.Replace("(Clone)", "") + " (" + e.GetType().Name + ")");
+                foreach (string line in shown) Console.WriteLine(line);
             }
         }
         if (!any) Console.WriteLine("(nothing on the screen)");

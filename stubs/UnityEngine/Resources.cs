@@ -76,7 +76,7 @@ namespace UnityEngine
         }
     }
 
-    // builds a prefab from its text: "name: Component, Component, field[N], list=object.method, @layer, inactive",
+    // builds a prefab from its text: "name: Component, Component, field[N], list=object.method[(self|object)], @layer, inactive",
     // two spaces of indent a level
     internal static class Prefab
     {
@@ -105,8 +105,8 @@ namespace UnityEngine
                         if (item.Length == 0) continue;
                         if (item == "inactive") { go.vActiveSelf = false; continue; }
                         if (item.StartsWith("@")) { go.layer = LayerMask.NameToLayer(item.Substring(1)); continue; }
-                        if (item.Contains("[")) { arrays[go].Add(item); continue; }
                         if (item.Contains("=")) { links.Add(new KeyValuePair<GameObject, string>(go, item)); continue; }
+                        if (item.Contains("[")) { arrays[go].Add(item); continue; }
                         Type type = find(item);
                         if (type == null) throw new InvalidDataException(path + ".prefab: no component type '" + item + "'");
                         if (go.GetComponent(type) == null) go.attach(type);
@@ -128,6 +128,9 @@ namespace UnityEngine
         {
             string field = link.Substring(0, link.IndexOf('=')).Trim();
             string target = link.Substring(link.IndexOf('=') + 1).Trim();
+            // "(self)" or "(name)": the method's one argument is this component, or the one of the named object
+            string argument = null;
+            if (target.EndsWith(")")) { argument = target.Substring(target.IndexOf('(') + 1).TrimEnd(')'); target = target.Substring(0, target.IndexOf('(')); }
             string objectName = target.Substring(0, target.LastIndexOf('.')), method = target.Substring(target.LastIndexOf('.') + 1);
             Transform t = root.name == objectName ? root.transform : find(root.transform, objectName);
             if (t == null) throw new InvalidDataException("prefab link " + link + ": no object " + objectName);
@@ -139,7 +142,15 @@ namespace UnityEngine
                     if (tc is MonoBehaviour && tc.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic) != null)
                     {
                         Type eventDelegate = f.FieldType.GetGenericArguments()[0];
-                        ((System.Collections.IList)f.GetValue(c)).Add(Activator.CreateInstance(eventDelegate, tc, method));
+                        object d = Activator.CreateInstance(eventDelegate, tc, method);
+                        if (argument != null)
+                        {
+                            Type parameter = tc.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetParameters()[0].ParameterType;
+                            Transform from = argument == "self" ? go.transform : find(root.transform, argument);
+                            object p = ((Array)eventDelegate.GetField("parameters").GetValue(d)).GetValue(0);
+                            p.GetType().GetField("obj").SetValue(p, from == null ? null : from.gameObject.GetComponent(parameter));
+                        }
+                        ((System.Collections.IList)f.GetValue(c)).Add(d);
                         return;
                     }
             }
