@@ -34,6 +34,7 @@ static class Program
                 case "tap":
                     GameObject target = w.Length > 1 ? find(w[1]) : null;
                     if (target == null) Console.WriteLine("no active object " + (w.Length > 1 ? w[1] : ""));
+                    else if (target.GetComponent<BoxCollider2D>() != null && !target.GetComponent<BoxCollider2D>().enabled) Console.WriteLine(w[1] + " does not answer: its collider is off");
                     else target.SendMessage(w.Length > 2 ? w[2] : "OnClick", SendMessageOptions.DontRequireReceiver);
                     PlayerLoop.step(Frame);
                     break;

@@ -89,6 +89,8 @@ namespace UnityEngine.AndroidPlugin
                     if (success) answer = File.ReadAllText(cloudSavePath);
                     break;
             }
+            // Game Center's answers to score, achievement, board and save are a yes or a no
+            if (code >= 0x60000002 && code <= 0x60000005) answer = success ? "true" : "false";
             string respones = obj("vCommandID", commandId, "vCategory", (int)category, "vCode", (int)code, "vIsSuccess", success, "vIsError", false, "vCommandStream", json, "vValue", answer);
             UnityPlayer.UnitySendMessage("DevicePlugIn", "onReciver", respones);
         }

@@ -243,7 +243,7 @@ INSERT INTO TextTranslation ("idx", "value") VALUES ('5', 'Restart');
 INSERT INTO TextTranslation ("idx", "value") VALUES ('6', 'Main');
 INSERT INTO TextTranslation ("idx", "value") VALUES ('7', 'Vibration');
 INSERT INTO TextTranslation ("idx", "value") VALUES ('8', 'Sound');
-INSERT INTO TextTranslation ("idx", "value") VALUES ('10', 'Exit the game?');
+INSERT INTO TextTranslation ("idx", "value") VALUES ('10', 'TurnUndead, made by Dorvolio. Thanks for playing!');
 INSERT INTO TextTranslation ("idx", "value") VALUES ('11', 'Continue');
 INSERT INTO TextTranslation ("idx", "value") VALUES ('12', 'Watch an ad for a reward');
 INSERT INTO TextTranslation ("idx", "value") VALUES ('13', 'You got {0} cash!');

@@ -23,7 +23,7 @@ namespace global
         public static bool gDebug = false;
         public static string gClientVer = Application.version;
         // the world's clock: 0 stands it still, 1 runs it (the stage sets it)
-        public static float gWorldTime = 0f;
+        public static float gWorldTime = 1f;
         // how fast the map scrolls down, in world units a second, and the jump's speed-up of it
         public static float gMapSpeed = 1f;
         public static float gJumpTime = 1f;
