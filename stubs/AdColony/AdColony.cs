@@ -35,6 +35,8 @@ namespace AdColony
     public static class Ads
     {
         public static GameObject SharedGameObject { get; private set; }
+        // how many ads were shown, as the phone's screen would tell
+        public static int shownCount { get; private set; }
         public static event Action<List<Zone>> OnConfigurationCompleted;
         public static event Action<InterstitialAd> OnRequestInterstitial;
         public static event Action<string> OnRequestInterstitialFailedWithZone;
@@ -61,6 +63,7 @@ namespace AdColony
 
         public static void ShowAd(InterstitialAd ad)
         {
+            shownCount++;
             Debug.Log("AdColony ad shown: " + ad.ZoneId);
             PlayerLoop.post(() =>
             {

@@ -17,6 +17,7 @@ namespace UnityEngine.AndroidPlugin
         public static readonly Dictionary<string, string> scores = new Dictionary<string, string>();
         public static readonly List<string> owned = new List<string>();
         public static readonly List<long> vibrations = new List<long>();
+        public static readonly List<string> boardsShown = new List<string>();
         public static bool networkConnected { get; set; } = true;
         static readonly List<string> gPaid = new List<string>();
 
@@ -25,7 +26,7 @@ namespace UnityEngine.AndroidPlugin
 
         public static string cloudSavePath { get { return Path.Combine(Application.persistentDataPath, "gamecenter-cloud-save.json"); } }
 
-        public static void reset() { signedIn = false; scores.Clear(); owned.Clear(); vibrations.Clear(); gPaid.Clear(); networkConnected = true; }
+        public static void reset() { signedIn = false; scores.Clear(); owned.Clear(); vibrations.Clear(); boardsShown.Clear(); gPaid.Clear(); networkConnected = true; }
 
         // onRequest(id, json of DevicePluginStream.CommandStream): answers with a ResponesStream on a later frame
         public void onRequest(int commandId, string json)
@@ -78,8 +79,11 @@ namespace UnityEngine.AndroidPlugin
                     success = signedIn;
                     if (success) { JsonNode s = JsonNode.Parse(value); scores[(string)s["vLeaderBoardID"]] = (string)s["vValue"]; }
                     break;
-                case 0x60000003:
-                case 0x60000004: success = signedIn; break;
+                case 0x60000003: success = signedIn; break;
+                case 0x60000004:
+                    success = signedIn;
+                    if (success) boardsShown.Add(value);
+                    break;
                 case 0x60000005:
                     success = signedIn;
                     if (success) File.WriteAllText(cloudSavePath, value);

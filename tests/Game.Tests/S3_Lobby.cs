@@ -1,0 +1,166 @@
+using UnityEngine;
+using UnityEngine.AndroidPlugin;
+using Xunit;
+
+public partial class GameSession
+{
+    static void tapChild<T>(string child) where T : Entity
+    {
+        Transform t = find<T>().transform.Find(child);
+        Assert.True(t != null && t.gameObject.activeInHierarchy, child + " is not on the screen");
+        t.gameObject.SendMessage("OnClick");
+        PlayerLoop.step(1f / 30f);
+    }
+
+    static string label<T>(string child) where T : Entity
+    {
+        return find<T>().transform.Find(child).GetComponent<UILabel>().text;
+    }
+
+    static void answer(bool yes)
+    {
+        tap<E_YesOrNoBox>(yes ? "pressedYes" : "pressedNo");
+        PlayerLoop.run(0.5f);
+    }
+
+    static void close<T>(string handler = "onPressedExit") where T : Entity
+    {
+        tap<T>(handler);
+        PlayerLoop.run(0.3f);
+        Assert.Null(find<T>());
+    }
+
+    [Fact]
+    public void S3_01_ALockedUnitIsBoughtWithCashOrSendsToTheCashShop()
+    {
+        save.cash = 5;
+        tapChild<E_MainGameUI>("vUnUnits[1]");
+        PlayerLoop.run(0.5f);
+        tap<E_UnLockUI>("onPressedLevelUp");
+        PlayerLoop.run(0.3f);
+        Assert.Equal("You need 5 more cash.", find<E_OkBox>().vDetail.text);
+        tap<E_OkBox>("pressedClose");
+        PlayerLoop.run(0.5f);
+        close<E_CashshopUI>();
+
+        save.cash = 25;
+        tap<E_UnLockUI>("onPressedLevelUp");
+        PlayerLoop.run(0.3f);
+        answer(true);
+        Assert.Null(find<E_UnLockUI>());
+        Assert.Equal(15ul, save.cash);
+        Assert.True(save.isBuyUnit(2));
+        Assert.Equal(2ul, save.selectUnitIdx);
+    }
+
+    [Fact]
+    public void S3_02_LevelUpCostsGoldThenCashEveryFifthLevelAndSubmitsTheLevel()
+    {
+        save.gold = 1000; save.level = 1;
+        tapChild<E_MainGameUI>("vUnitToggles[0]/levelup1");
+        PlayerLoop.run(0.5f);
+        Assert.Equal("75", label<E_LevelUpUI>("vGoldText"));   // level * 150 * (level / 5 + 1) / 2
+        tap<E_LevelUpUI>("onPressedLevelUp");
+        PlayerLoop.run(0.3f);
+        answer(true);
+        Assert.Equal(925ul, save.gold);
+        Assert.Equal(2ul, save.level);
+        Assert.Equal("2", Unity3DConsent.scores[GameCenter.GameCenter.gUserLevel]);
+        close<E_LevelUpUI>();
+
+        save.level = 5; save.cash = 0;
+        tapChild<E_MainGameUI>("vUnitToggles[0]/levelup1");
+        PlayerLoop.run(0.5f);
+        Assert.Equal("15", label<E_LevelUpUI>("vGoldText"));   // cash on every fifth level
+        tap<E_LevelUpUI>("onPressedLevelUp");
+        PlayerLoop.run(0.3f);
+        tap<E_OkBox>("pressedClose");
+        PlayerLoop.run(0.5f);
+        Assert.NotNull(find<E_CashshopUI>());
+        close<E_CashshopUI>();
+        close<E_LevelUpUI>();
+    }
+
+    [Fact]
+    public void S3_03_UpgradesPaySoulstoneAndStopAtLevelTwenty()
+    {
+        tapChild<E_MainGameUI>("vUnitToggles[0]/levelup1");
+        PlayerLoop.run(0.5f);
+        tap<E_LevelUpUI>("onPressedUpgrade");
+        PlayerLoop.run(0.5f);
+        save.soulstone = 10000; save.homingfiringPay = 0;
+        int answered = 0;
+        for (int i = 0; i < 25; i++)
+        {
+            BoxCollider2D button = find<E_UpgradeUI>().transform.Find("vFirstButtonSprite").GetComponent<BoxCollider2D>();
+            if (!button.enabled) break;
+            tapChild<E_UpgradeUI>("vFirstButtonSprite");
+            PlayerLoop.run(0.2f);
+            answer(true);
+            answered++;
+        }
+        Assert.Equal(20, answered);
+        Assert.Equal(20ul, save.homingfiringLevel);
+        Assert.False(find<E_UpgradeUI>().transform.Find("vFirstButtonSprite").GetComponent<BoxCollider2D>().enabled);
+        close<E_UpgradeUI>();
+        close<E_LevelUpUI>();
+    }
+
+    [Fact]
+    public void S3_04_TheCashShopAsksTheStoreAndCreditsOnlyAPaidPurchase()
+    {
+        tap<E_MainGameUI>("pressedCASH");
+        PlayerLoop.run(0.5f);
+        ulong cash = save.cash, soulstone = save.soulstone;
+        tapChild<E_CashshopUI>("vCashButton1");
+        PlayerLoop.run(1f);
+        Assert.Equal(cash, save.cash);
+        Assert.NotNull(find<E_CashshopUI>());
+
+        Unity3DConsent.payNextPurchase(InApp.InAppMgr.gInApp_02);
+        tapChild<E_CashshopUI>("vCashButton2");
+        PlayerLoop.run(1f);
+        Assert.Equal(cash + 20, save.cash);
+        Assert.Equal(soulstone + 2, save.soulstone);
+        Assert.Empty(Unity3DConsent.owned);
+        close<E_CashshopUI>();
+    }
+
+    [Fact]
+    public void S3_05_TheGoldShopTradesCashForGoldAndRefusesWhenCashIsShort()
+    {
+        save.cash = 30; save.gold = 0;
+        tap<E_MainGameUI>("pressedGOLD");
+        PlayerLoop.run(0.5f);
+        Assert.False(find<E_GoldshopUI>().transform.Find("vCashButton2").GetComponent<BoxCollider2D>().enabled);
+        Assert.True(find<E_GoldshopUI>().transform.Find("vCashButton1").GetComponent<BoxCollider2D>().enabled);
+        tapChild<E_GoldshopUI>("vCashButton1");
+        PlayerLoop.run(0.3f);
+        answer(true);
+        Assert.Equal(10ul, save.cash);
+        Assert.Equal(5000ul, save.gold);
+        Assert.False(find<E_GoldshopUI>().transform.Find("vCashButton1").GetComponent<BoxCollider2D>().enabled);
+        close<E_GoldshopUI>();
+    }
+
+    [Fact]
+    public void S3_06_ThePresentBoxShowsAnAdGivesCashAndWaitsItsCooldown()
+    {
+        ulong cash = save.cash;
+        int shown = UnityEngine.Advertisements.Advertisement.shownCount + AdColony.Ads.shownCount;
+        tap<E_MainGameUI>("pressedBOX");
+        PlayerLoop.run(0.3f);
+        answer(true);
+        PlayerLoop.run(1f);
+        Assert.True(UnityEngine.Advertisements.Advertisement.shownCount + AdColony.Ads.shownCount > shown);
+        Assert.Equal(cash + 5, save.cash);
+        // the cooldown of static ad item 1 (600 s) runs on the box
+        Assert.StartsWith("09:5", label<E_MainGameUI>("vBoxText"));
+
+        cash = save.cash;
+        tap<E_MainGameUI>("pressedBOX");
+        PlayerLoop.run(0.5f);
+        Assert.Null(find<E_YesOrNoBox>());
+        Assert.Equal(cash, save.cash);
+    }
+}
