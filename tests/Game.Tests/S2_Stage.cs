@@ -6,7 +6,9 @@ public partial class GameSession
     [Fact]
     public void S2_01_AStageSpawnsItsFirstWaveFromTheStaticData()
     {
+        ulong cash = save.cash;
         startStage();
+        Assert.Equal(cash + 10, save.cash);   // the first run's tutorial ends with 10 cash
         Assert.Equal(1ul, inGame.currentStage.idx);
         Assert.True(play(10f, () => LayerMgr.instance.getEntityList(define.EntityType.monster).count > 0));
         // the first group of stage 1 is three walkers (MonsterGroup 1)

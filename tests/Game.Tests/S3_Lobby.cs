@@ -163,4 +163,134 @@ public partial class GameSession
         Assert.Null(find<E_YesOrNoBox>());
         Assert.Equal(cash, save.cash);
     }
+
+    [Fact]
+    public void S3_07_RankShowsTheScoreBoardOfTheSignedInPlayer()
+    {
+        Assert.True(GameCenter.GameCenter.isLogin);   // signed in on the main screen (S1_01)
+        tap<E_MainGameUI>("pressedRank");
+        PlayerLoop.run(0.5f);
+        Assert.Contains(Unity3DConsent.boardsShown, b => b.Contains(GameCenter.GameCenter.gScoreRank));
+    }
+
+    [Fact]
+    public void S3_08_OptionsSaveTheSoundAndVibrationSwitchesAndHandThemToSoundMgr()
+    {
+        tap<E_MainGameUI>("pressedOption");
+        PlayerLoop.run(0.5f);
+        bool sound = save.sound, vibrate = save.vibator;
+        tap<E_OptionUI>("onPressedSound");
+        tap<E_OptionUI>("onPressedVibelator");
+        PlayerLoop.run(0.3f);
+        Assert.Equal(!sound, save.sound);
+        Assert.Equal(!sound, SoundMgr.instance.isUIEffect);
+        Assert.Equal(!vibrate, save.vibator);
+        SaveInfomation again = new SaveInfomation();
+        again.init();
+        again.loadFromDatabase(GameDataMgr.instance);
+        Assert.Equal(!sound, again.sound);
+        tap<E_OptionUI>("onPressedSound");
+        PlayerLoop.run(0.3f);
+        Assert.True(SoundMgr.instance.isUIEffect);
+    }
+
+    [Fact]
+    public void S3_09_OptionsOpenTheTutorialWithoutRewardTheCreditsAndTheFacebookPage()
+    {
+        ulong cash = save.cash;
+        tap<E_OptionUI>("onPressedTuto");
+        PlayerLoop.run(0.5f);
+        for (int i = 0; i < 10 && find<E_Tutorial>() != null; i++) tap<E_Tutorial>("onPressedNextTutorial");
+        PlayerLoop.run(0.5f);
+        Assert.Equal(cash, save.cash);
+        Assert.NotNull(find<E_OptionUI>());
+        Assert.Null(find<E_GamestartUI>());
+
+        tap<E_OptionUI>("onPressedCredit");
+        PlayerLoop.run(0.3f);
+        Assert.StartsWith("TurnUndead", find<E_OkBox>().vDetail.text);
+        tap<E_OkBox>("pressedClose");
+
+        tap<E_OptionUI>("pressedFaceBook");
+        PlayerLoop.run(0.3f);
+        answer(true);
+        Assert.Equal("https://www.facebook.com/dorvolio", Application.openedURLs[Application.openedURLs.Count - 1]);
+    }
+
+    [Fact]
+    public void S3_10_CloudSaveAndLoadGoThroughGameCenter()
+    {
+        save.gold = 4321;
+        tap<E_OptionUI>("onPressedSave");
+        PlayerLoop.run(0.5f);
+        Assert.Equal("Save Success", find<E_OkBox>().vDetail.text);
+        tap<E_OkBox>("pressedClose");
+        Assert.True(System.IO.File.Exists(Unity3DConsent.cloudSavePath));
+
+        save.gold = 1;
+        tap<E_OptionUI>("onPressedLoad");
+        PlayerLoop.run(0.5f);
+        Assert.Equal("Load Success", find<E_OkBox>().vDetail.text);
+        tap<E_OkBox>("pressedClose");
+        Assert.Equal(4321ul, save.gold);
+        close<E_OptionUI>();
+    }
+
+    [Fact]
+    public void S3_11_TheRemoveAdScreenOpensAndCloses()
+    {
+        AssetsMgr.instance.loadPrefabResouce<GameObject>(string.Empty, "game", "removeadui");
+        PlayerLoop.run(0.3f);
+        Assert.NotNull(find<E_RemoveADUI>());
+        close<E_RemoveADUI>();
+        AssetsMgr.instance.loadPrefabResouce<GameObject>(string.Empty, "game", "removeadui");
+        PlayerLoop.run(0.3f);
+        Input.press(KeyCode.Escape);
+        PlayerLoop.run(0.3f);
+        Assert.Null(find<E_RemoveADUI>());
+    }
+
+    static void returnToLobby()
+    {
+        startStage();
+        tap<E_InGameUI>("onPressedPause");
+        PlayerLoop.run(0.5f);
+        tap<E_PauseUI>("onPressedGoMain");
+        PlayerLoop.run(2f);
+    }
+
+    [Fact]
+    public void S3_12_TheInterstitialShowsOnEverySixthReturnToTheLobby()
+    {
+        int shown = GoogleMobileAds.Api.InterstitialAd.shownCount;
+        int returns = 0;
+        while (GoogleMobileAds.Api.InterstitialAd.shownCount == shown && returns < 7)
+        {
+            returnToLobby();
+            returns++;
+        }
+        Assert.Equal(shown + 1, GoogleMobileAds.Api.InterstitialAd.shownCount);
+        Assert.True(returns <= 6);
+        for (int i = 0; i < 5; i++)
+            returnToLobby();
+        Assert.Equal(shown + 1, GoogleMobileAds.Api.InterstitialAd.shownCount);
+    }
+
+    [Fact]
+    public void S3_13_TheBackKeyOnTheLobbyAsksAndQuitsOnYes()
+    {
+        int quits = Application.quitCount;
+        // after eight returns the lobby asks for a review first (E_MainGameUI.OnEnable)
+        while (find<E_YesOrNoBox>() != null) answer(false);
+        Input.press(KeyCode.Escape);
+        PlayerLoop.run(0.3f);
+        Assert.Equal("Quit the game?", find<E_GameOut>().vDetail.text);
+        tap<E_GameOut>("pressedNo");
+        PlayerLoop.run(0.3f);
+        Assert.Equal(quits, Application.quitCount);
+        Input.press(KeyCode.Escape);
+        PlayerLoop.run(0.3f);
+        tap<E_GameOut>("pressedYes");
+        Assert.Equal(quits + 1, Application.quitCount);
+    }
 }
