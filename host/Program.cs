@@ -18,6 +18,7 @@ static class Program
         // the first scene: one object whose script sets the game going
         GameObject start = new GameObject("InstallObject");
         start.AddComponent<InstallObject>();
+        start.AddComponent<ErrorReport>();
         PlayerLoop.step(Frame);
         Console.WriteLine("ready: look, tap <object> [handler], drag <x> <y>, release, key escape, wait <seconds>, quit");
 

@@ -22,7 +22,9 @@ public class StartFixture
         Unity3DConsent.reset();
         UnityEngine.Random.InitState(7);
         Application.persistentDataPath = data;
-        new GameObject("InstallObject").AddComponent<InstallObject>();
+        GameObject start = new GameObject("InstallObject");
+        start.AddComponent<InstallObject>();
+        start.AddComponent<ErrorReport>();
         PlayerLoop.run(3f);
     }
 }

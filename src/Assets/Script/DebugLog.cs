@@ -91,8 +91,6 @@ public class DebugLog : SingletonObject<DebugLog> {
     {
         float updateRowPos = 0;
 
-        logText += Log + "\r\n";
-
         if (logContain.count != 0)
         {
             textAreaCalculation();
@@ -100,6 +98,8 @@ public class DebugLog : SingletonObject<DebugLog> {
             LogStrngInfo PreLogStrngInfo = logContain.get(logContain.count - 1);
             updateRowPos = PreLogStrngInfo._StartRowPos + (PreLogStrngInfo._Row * _RowHeight);
         }
+
+        logText += Log + "\r\n";
 
         LogStrngInfo curLogStrngInfo = textAreaCalculation(updateRowPos, Log);
         logContain.push(curLogStrngInfo);

@@ -7,10 +7,12 @@ namespace rennotia
     //----------------------------------------------------------------------------------------------------
     public class Set<T>
     {
-        protected HashSet<T> vContain = new HashSet<T>();
+        public HashSet<T> vContainPtr = new HashSet<T>();
+        public int count { get { return vContainPtr.Count; } }
 
-        public void push(T _data) { vContain.Add(_data); }
-        public bool isExist(T _data) { return vContain.Contains(_data); }
-        public void allRemove() { vContain.Clear(); }
+        public void push(T _data) { vContainPtr.Add(_data); }
+        public void remove(T _data) { vContainPtr.Remove(_data); }
+        public bool isExist(T _data) { return vContainPtr.Contains(_data); }
+        public void allRemove() { vContainPtr.Clear(); }
     }
 }

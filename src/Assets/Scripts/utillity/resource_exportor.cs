@@ -209,7 +209,7 @@ namespace utillity
 
             //创建解压目录
             StreamIO.createDirectoryFromRoot(_exPath);
-            ICSharpCode.SharpZipLib.Zip.ZipConstants.DefaultCodePage = 0;
+            ICSharpCode.SharpZipLib.Zip.ZipStrings.CodePage = 0;
             string extractDir = _exPath;
 
             MemoryStream fs = new MemoryStream(_buffer);

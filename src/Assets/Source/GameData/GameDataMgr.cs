@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using rennotia;
 
 //----------------------------------------------------------------------------------------------------
@@ -7,6 +8,8 @@ public class GameDataMgr : SingletonObject<GameDataMgr>
 {
     private Map<define.GameDataType, GameData> vGameDatas = new Map<define.GameDataType, GameData>();
     private Map<define.GameDataType, Vector<IDataInfomation>> vConnects = new Map<define.GameDataType, Vector<IDataInfomation>>();
+    // new connections: each reads its game data on the first update that finds its entity active (entered its layer)
+    private List<KeyValuePair<define.GameDataType, Entity>> vFirstReads = new List<KeyValuePair<define.GameDataType, Entity>>();
     private bool vIsDataBaseLoad = false;
 
     public bool isIsDataBaseLoad { get { return vIsDataBaseLoad; } }
@@ -16,6 +19,7 @@ public class GameDataMgr : SingletonObject<GameDataMgr>
         push(new StaticDataInfomation());
         push(new SaveInfomation());
         push(new InGameInfomation());
+        push(new AccountInformation());
         vGameDatas.get(define.GameDataType.StaticDataInfomation).loadDataBase();
     }
 
@@ -27,6 +31,17 @@ public class GameDataMgr : SingletonObject<GameDataMgr>
 
     void Update()
     {
+        foreach (KeyValuePair<define.GameDataType, Entity> kRead in vFirstReads.ToArray())
+        {
+            IDataInfomation kInfo = kRead.Value as IDataInfomation;
+            if (!vConnects.get(kRead.Key).vContainPtr.Contains(kInfo))
+                vFirstReads.Remove(kRead);
+            else if (kRead.Value.gameObject.activeInHierarchy)
+            {
+                vFirstReads.Remove(kRead);
+                kInfo.readFromDataInfomation(vGameDatas.get(kRead.Key));
+            }
+        }
         foreach (GameData kData in vGameDatas.vValuesArray)
         {
             kData.gameDataUpDate();
@@ -76,7 +91,7 @@ public class GameDataMgr : SingletonObject<GameDataMgr>
             kConnects = vConnects.push(_type, new Vector<IDataInfomation>());
         if (!kConnects.vContainPtr.Contains(kInfo))
             kConnects.push(kInfo);
-        kInfo.readFromDataInfomation(kData);
+        vFirstReads.Add(new KeyValuePair<define.GameDataType, Entity>(_type, _entity));
     }
 
     public void disconectGameData(define.GameDataType _type, Entity _entity)

@@ -1,16 +1,8 @@
-using System.Runtime.Remoting.Contexts;
 using System.Security.Policy;
 
 using UnityEngine;
 using GameCenter;
 
-using define = DataEnum.define;
-using dataType = DataEnum.dataType;
-using network = DataEnum.Network;
-using monster = DataEnum.monster;
-using item = DataEnum.item;
-using skill = DataEnum.skill;
-using I = IBase_ClassObject;
 
 
 

@@ -109,7 +109,7 @@ namespace global
         //----------------------------------------------------------------------------------------------------
         // files
         //----------------------------------------------------------------------------------------------------
-        public static string getWriteFolder(string _name)
+        public static string getWriteFolder(string _name = "")
         {
             return System.IO.Path.Combine(Application.persistentDataPath, _name);
         }

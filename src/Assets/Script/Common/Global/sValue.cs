@@ -8,6 +8,8 @@ namespace global
     public class sValue
     {
         public static string gCryptoSalt = "YOUR_CRYPTO_SALT";
+        // the address that ErrorReport mails the log of a crash to
+        public static string gFromEmail = "YOUR_ERROR_REPORT_EMAIL";
         public static Vector3 gEmptyVector3 = Vector3.zero;
 
         // the screen the game is laid out for, in pixels, and the pixels in one world unit

@@ -1,11 +1,6 @@
 using UnityEngine;
 
-using staticData = StaticDataInfomation;
 
-using define = DataEnum.define;
-using item = DataEnum.item;
-using weapon = DataEnum.weapon;
-using lastJobKind = DataEnum.lastJobKind;
 
 namespace extends
 {
@@ -33,7 +28,7 @@ namespace extends
 			if ( _unit == null)
 				return false;
 
-			staticData.StaticDataInfomation sdi = SingletonObject<GameDataMgr>.instance.getGameData<staticData.StaticDataInfomation>(define.GameDataType.StaticDataInfomation);
+			StaticDataInfomation sdi = SingletonObject<GameDataMgr>.instance.getGameData<StaticDataInfomation>(define.GameDataType.StaticDataInfomation);
 			vSaveUnit = _unit;
 
 			vUnit = sdi.units.get(vSaveUnit.unitIdx);
