@@ -78,7 +78,8 @@ static class Program
                 // a pooled entity waits far off the screen (E_GameResourceMgr parks it at 1000, 1000)
                 if (e == null || !e.gameObject.activeInHierarchy || Mathf.Abs(e.transform.position.x) > 100f || Mathf.Abs(e.transform.position.y) > 100f) continue;
                 List<string> shown = new List<string>();
-                foreach (UIWidget wdg in e.GetComponentsInChildren<UIWidget>())
+                UIWidget[] widgets = e.GetComponentsInChildren<UIWidget>();
+                foreach (UIWidget wdg in widgets)
                 {
                     if (!wdg.isVisible) continue;
                     if (wdg is UILabel && ((UILabel)wdg).text.Length > 0) shown.Add("  " + wdg.gameObject.name + ": \"" + ((UILabel)wdg).text.Replace("\n", " ") + "\"");
@@ -87,7 +88,7 @@ static class Program
                 foreach (MonoBehaviour b in e.GetComponentsInChildren<MonoBehaviour>())
                     if ((b is UIButton || b is UIToggle) && b.gameObject != e.gameObject) shown.Add("  " + b.gameObject.name + ": <" + b.GetType().Name + (b is UIToggle && ((UIToggle)b).value ? " on" : "") + ">");
                 // a UI entity that shows nothing is not seen
-                if (shown.Count == 0 && layer >= define.LayerType.fieldui && layer != define.LayerType.field && e.GetComponentsInChildren<UIWidget>().Length > 0) continue;
+                if (shown.Count == 0 && layer >= define.LayerType.fieldui && layer != define.LayerType.field && widgets.Length > 0) continue;
                 any = true;
                 Console.WriteLine("[" + layer + "] " + e.gameObject.name.Replace("(Clone)", "") + " (" + e.GetType().Name + ")");
                 foreach (string line in shown) Console.WriteLine(line);

@@ -49,7 +49,6 @@ namespace UnityEngine
     public sealed class Coroutine : YieldInstruction
     {
         internal readonly Stack<IEnumerator> vStack = new Stack<IEnumerator>();
-        internal readonly MonoBehaviour vOwner;
         internal readonly string vMethodName;
         internal readonly IEnumerator vRoutine;
         internal bool vDone;
@@ -57,9 +56,9 @@ namespace UnityEngine
         internal bool vWaitEndOfFrame;
         internal object vWaitFor;
 
-        internal Coroutine(MonoBehaviour owner, IEnumerator routine, string methodName)
+        internal Coroutine(IEnumerator routine, string methodName)
         {
-            vOwner = owner; vRoutine = routine; vMethodName = methodName;
+            vRoutine = routine; vMethodName = methodName;
             vStack.Push(routine);
         }
 
@@ -125,7 +124,7 @@ namespace UnityEngine
                 Debug.LogError("Coroutine couldn't be started because the the game object '" + name + "' is inactive!");
                 return null;
             }
-            Coroutine c = new Coroutine(this, routine, methodName);
+            Coroutine c = new Coroutine(routine, methodName);
             vCoroutines.Add(c);
             c.step();
             if (c.vDone) vCoroutines.Remove(c);
@@ -134,11 +133,11 @@ namespace UnityEngine
 
         public void StopCoroutine(string methodName)
         {
-            foreach (Coroutine c in vCoroutines.ToArray()) if (c.vMethodName == methodName) { c.vDone = true; vCoroutines.Remove(c); }
+            foreach (Coroutine c in vCoroutines.ToArray()) if (c.vMethodName == methodName) StopCoroutine(c);
         }
         public void StopCoroutine(IEnumerator routine)
         {
-            foreach (Coroutine c in vCoroutines.ToArray()) if (c.vRoutine == routine) { c.vDone = true; vCoroutines.Remove(c); }
+            foreach (Coroutine c in vCoroutines.ToArray()) if (c.vRoutine == routine) StopCoroutine(c);
         }
         public void StopCoroutine(Coroutine routine)
         {

@@ -71,20 +71,15 @@ namespace UnityEngine
         public static Object FindObjectOfType(Type type)
         {
             foreach (GameObject go in PlayerLoop.sceneObjects())
-                if (go.activeInHierarchy && go.GetComponent(type) != null) return go.GetComponent(type);
-            return null;
-        }
-        public static T FindObjectOfType<T>() where T : Object
-        {
-            foreach (GameObject go in PlayerLoop.sceneObjects())
             {
                 if (!go.activeInHierarchy) continue;
-                if (typeof(T) == typeof(GameObject)) return go as T;
-                T c = go.GetComponent<T>();
+                if (type == typeof(GameObject)) return go;
+                Component c = go.GetComponent(type);
                 if (c != null) return c;
             }
             return null;
         }
+        public static T FindObjectOfType<T>() where T : Object { return FindObjectOfType(typeof(T)) as T; }
         public static T[] FindObjectsOfType<T>() where T : Object
         {
             List<T> list = new List<T>();
@@ -104,7 +99,6 @@ namespace UnityEngine
             copy.name = original.name + "(Clone)";
             foreach (KeyValuePair<Object, Object> pair in map)
                 if (pair.Key is Component && !(pair.Key is Transform)) copyFields(pair.Key, pair.Value, map);
-            copy.vIsAsset = false;
             markScene(copy);
             if (parent != null) copy.transform.SetParent(parent, false);
             else PlayerLoop.addRoot(copy);

@@ -125,8 +125,7 @@ namespace UnityEngine
 
         internal static void awakeTree(GameObject go)
         {
-            List<MonoBehaviour> list = new List<MonoBehaviour>();
-            foreach (MonoBehaviour b in go.GetComponentsInChildren<MonoBehaviour>(true)) { gBehaviours.Add(b); list.Add(b); }
+            gBehaviours.AddRange(go.GetComponentsInChildren<MonoBehaviour>(true));
             if (go.activeInHierarchy) activateTree(go);
         }
 

@@ -139,13 +139,15 @@ namespace UnityEngine
                 FieldInfo f = c.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
                 if (f == null) continue;
                 foreach (Component tc in t.gameObject.components)
-                    if (tc is MonoBehaviour && tc.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic) != null)
+                {
+                    MethodInfo m = tc is MonoBehaviour ? tc.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic) : null;
+                    if (m != null)
                     {
                         Type eventDelegate = f.FieldType.GetGenericArguments()[0];
                         object d = Activator.CreateInstance(eventDelegate, tc, method);
                         if (argument != null)
                         {
-                            Type parameter = tc.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetParameters()[0].ParameterType;
+                            Type parameter = m.GetParameters()[0].ParameterType;
                             Transform from = argument == "self" ? go.transform : find(root.transform, argument);
                             object p = ((Array)eventDelegate.GetField("parameters").GetValue(d)).GetValue(0);
                             p.GetType().GetField("obj").SetValue(p, from == null ? null : from.gameObject.GetComponent(parameter));
@@ -153,6 +155,7 @@ namespace UnityEngine
                         ((System.Collections.IList)f.GetValue(c)).Add(d);
                         return;
                     }
+                }
             }
             throw new InvalidDataException("prefab link " + link + " does not resolve");
         }

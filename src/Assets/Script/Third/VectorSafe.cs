@@ -7,14 +7,14 @@ namespace rennotia
     //----------------------------------------------------------------------------------------------------
     public class VectorSafe<T> : ReadWriteThreadBlock
     {
-        protected List<T> vContain = new List<T>();
+        protected Vector<T> vContain = new Vector<T>();
 
         public int count { get { return size(); } }
 
         public int size()
         {
             readEnter();
-            int iCount = vContain.Count;
+            int iCount = vContain.count;
             readLeave();
             return iCount;
         }
@@ -22,7 +22,7 @@ namespace rennotia
         public T push(T _data)
         {
             writeEnter();
-            vContain.Add(_data);
+            vContain.push(_data);
             writeLeave();
             return _data;
         }
@@ -30,7 +30,7 @@ namespace rennotia
         public T get(int _index)
         {
             readEnter();
-            T kValue = (_index < 0 || _index >= vContain.Count) ? default(T) : vContain[_index];
+            T kValue = vContain.get(_index);
             readLeave();
             return kValue;
         }
@@ -38,14 +38,14 @@ namespace rennotia
         public void allRemove()
         {
             writeEnter();
-            vContain.Clear();
+            vContain.allRemove();
             writeLeave();
         }
 
         public void sort(IComparer<T> _compare)
         {
             writeEnter();
-            vContain.Sort(_compare);
+            vContain.sort(_compare);
             writeLeave();
         }
     }

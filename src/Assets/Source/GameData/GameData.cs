@@ -49,7 +49,7 @@ public class GameData
 }
 
 //----------------------------------------------------------------------------------------------------
-// an entity that reads a game data when it connects and again each time it is written
+// an entity that reads a game data once it is active after connecting, and again each time it is written
 //----------------------------------------------------------------------------------------------------
 public interface IDataInfomation
 {

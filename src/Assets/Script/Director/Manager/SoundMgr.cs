@@ -2,13 +2,11 @@ using UnityEngine;
 using rennotia;
 
 //----------------------------------------------------------------------------------------------------
-// keeps the sound clips by name and the four sound switches; plays through the UI and world listeners
+// keeps the sound clips by name and the four sound switches; the background music plays on its own source
 //----------------------------------------------------------------------------------------------------
 public class SoundMgr : SingletonObject<SoundMgr>
 {
     private Map<string, AudioClip> vAudioClips = new Map<string, AudioClip>();
-    private AudioListener vUIListener = null;
-    private AudioListener vWorldListener = null;
     private AudioSource vBGM = null;
 
     public bool isUIBGM { get; private set; } = true;
@@ -20,8 +18,6 @@ public class SoundMgr : SingletonObject<SoundMgr>
 
     public void loadInfo(AudioListener _ui, AudioListener _world)
     {
-        vUIListener = _ui;
-        vWorldListener = _world;
         vBGM = gameObject.GetComponent<AudioSource>();
         if (null == vBGM)
             vBGM = gameObject.AddComponent<AudioSource>();
