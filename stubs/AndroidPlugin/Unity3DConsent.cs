@@ -23,6 +23,8 @@ namespace UnityEngine.AndroidPlugin
 
         // a test's own call: the next purchase of this product comes back paid (billing otherwise answers unpaid)
         public static void payNextPurchase(string productId) { gPaid.Add(productId); }
+        // a test's own call: a paid purchase that an earlier run did not consume, as the store lists it at the next start
+        public static void leavePaidPurchase(string productId) { owned.Add(purchase(productId, string.Empty)); }
 
         public static string cloudSavePath { get { return Path.Combine(Application.persistentDataPath, "gamecenter-cloud-save.json"); } }
 

@@ -20,6 +20,8 @@ public class StartFixture
         Directory.CreateDirectory(data);
         PlayerLoop.reset();
         Unity3DConsent.reset();
+        Unity3DConsent.leavePaidPurchase("com.dorvolio.turnundead.buy1");   // two purchases the last run did not consume
+        Unity3DConsent.leavePaidPurchase("com.dorvolio.turnundead.buy2");
         UnityEngine.Random.InitState(7);
         Application.persistentDataPath = data;
         GameObject start = new GameObject("InstallObject");
@@ -62,8 +64,8 @@ public partial class GameSession : IClassFixture<StartFixture>
     static SaveInfomation save { get { return GameDataMgr.instance.getGameData<SaveInfomation>(define.GameDataType.SaveInfomation); } }
     static InGameInfomation inGame { get { return GameDataMgr.instance.getGameData<InGameInfomation>(define.GameDataType.InGameInfomation); } }
 
-    // from the lobby through the mission and game-start screens into a stage, until the count is over
-    static void startStage()
+    // from the lobby through the mission screen to the game-start screen's start button
+    static void pressGameStart()
     {
         tap<E_MainGameUI>("pressedGameStart");
         PlayerLoop.run(0.5f);
@@ -71,6 +73,12 @@ public partial class GameSession : IClassFixture<StartFixture>
         PlayerLoop.run(0.5f);
         tap<E_GamestartUI>("onPressedGameStart");
         PlayerLoop.run(0.5f);
+    }
+
+    // from the lobby through the mission and game-start screens into a stage, until the count is over
+    static void startStage()
+    {
+        pressGameStart();
         for (int i = 0; i < 10 && find<E_Tutorial>() != null; i++) tap<E_Tutorial>("onPressedNextTutorial");
         PlayerLoop.run(3f);
         Assert.Equal(1f, global.sValue.gWorldTime);

@@ -19,6 +19,14 @@ public partial class GameSession
     }
 
     [Fact]
+    public void S1_01b_BothPendingPurchasesAreCreditedAtTheLogo()
+    {
+        Assert.Empty(Unity3DConsent.owned);
+        Assert.Equal(10ul + 20ul, save.cash);
+        Assert.Equal(1ul + 2ul, save.soulstone);
+    }
+
+    [Fact]
     public void S1_02_StaticDatabaseLoadsItsTables()
     {
         StaticDataInfomation data = GameDataMgr.instance.getGameData<StaticDataInfomation>(define.GameDataType.StaticDataInfomation);

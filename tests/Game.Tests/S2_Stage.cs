@@ -4,6 +4,24 @@ using Xunit;
 public partial class GameSession
 {
     [Fact]
+    public void S2_00_TheBackKeyOnTheFirstRunsTutorialAsksToStopIt()
+    {
+        pressGameStart();
+        Assert.NotNull(find<E_Tutorial>());
+        Input.press(KeyCode.Escape);
+        PlayerLoop.run(0.5f);
+        Assert.NotNull(find<E_GamestartUI>());
+        tap<E_YesOrNoBox>("pressedNo");
+        PlayerLoop.run(0.5f);
+        Assert.Null(find<E_Tutorial>());
+        Assert.Empty(PlayerLoop.errors);
+        Input.press(KeyCode.Escape);   // out of game start, back to the lobby
+        PlayerLoop.run(0.5f);
+        Assert.Null(find<E_GamestartUI>());
+        Assert.Null(find<E_GameOut>());
+    }
+
+    [Fact]
     public void S2_01_AStageSpawnsItsFirstWaveFromTheStaticData()
     {
         ulong cash = save.cash;

@@ -45,6 +45,8 @@ public class UtilityTests
         string aes = CryptorEngine.EncryptFromAes(secret, "key", "iv", true);
         Assert.NotEqual(secret, aes);
         Assert.Equal(secret, CryptorEngine.DecryptFromAes(aes, "key", "iv", true));
+        Assert.Equal(secret, CryptorEngine.Decrypt(CryptorEngine.Encrypt(secret, "key", "iv"), "key", "iv"));
+        Assert.Equal(secret, CryptorEngine.DecryptFromAes(CryptorEngine.EncryptFromAes(secret)));
     }
 
     [Fact]
@@ -77,32 +79,40 @@ public class UtilityTests
         Directory.Delete(root, true);
     }
 
-    // a 5x5 grid with a wall down column 2, open only at the bottom row
+    // a 5x5 grid with a U-shaped wall open to the left; the start is at a corner, the goal right of the U
     class WalledGrid : Astar4CellMgr
     {
-        public WalledGrid() : base(0, 0, 4, 0) { startIndexX = 0; startIndexY = 0; destIndexX = 4; destIndexY = 0; }
+        public WalledGrid() : base(0, 0, 4, 2) { startIndexX = 0; startIndexY = 0; destIndexX = 4; destIndexY = 2; }
         public override bool compareCell(int x, int y)
         {
             if (x < 0 || y < 0 || x > 4 || y > 4) return false;
-            return !(x == 2 && y < 4);
+            return !((y == 1 || y == 3) && x >= 1 && x <= 3) && !(x == 3 && y == 2);
         }
     }
 
     [Fact]
-    public void AstarFindsThePathAroundAWall()
+    public void AstarFindsTheShortestPathAroundAWall()
     {
         WalledGrid grid = new WalledGrid();
         grid.runPathFinder();
         Assert.NotNull(grid.destCell);
         int steps = 0;
-        bool crossedBelow = false;
         for (AstarCell c = grid.destCell; c != null; c = c.parent)
         {
             Assert.True(grid.compareCell(c.indexX, c.indexY));
-            if (c.indexX == 2) crossedBelow = c.indexY == 4;
             steps++;
         }
-        Assert.True(crossedBelow);
-        Assert.Equal(13, steps);
+        Assert.Equal(7, steps);   // along the top of the U and down to the goal: 6 moves
+    }
+
+    [Fact]
+    public void StreamIOGetAllFilesGoesThroughEverySubfolder()
+    {
+        string root = Path.Combine(Path.GetTempPath(), "streamio-" + System.Guid.NewGuid().ToString("N"));
+        foreach (string f in new[] { "f1", "d1/f2", "d1/d2/f3" }) { Directory.CreateDirectory(Path.GetDirectoryName(root + "/" + f)); File.WriteAllText(root + "/" + f, f); }
+        rennotia.Vector<FileInfo> files = new rennotia.Vector<FileInfo>();
+        StreamIO.getAllFiles(root, ref files);
+        Assert.Equal(3, files.count);
+        Directory.Delete(root, true);
     }
 }

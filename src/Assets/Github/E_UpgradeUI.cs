@@ -203,6 +203,14 @@ public class E_UpgradeUI : Entity, IDataInfomation {
         SoundMgr.instance.playEffectFromUI("UI_Click_Tap_Knock_Subtle_mono");
     }
 
+    public override bool onBackPressed() {
+        if (gameObject.activeSelf && null != gameObject.transform.parent) {
+            onPressedExit();
+            return true;
+        }
+        return false;
+    }
+
     //------------------------------------------------------------------------
     // 업데이트
     //------------------------------------------------------------------------

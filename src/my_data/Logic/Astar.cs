@@ -11,9 +11,9 @@ namespace astar
 			if( a.cost == b.cost )
 				return 0;
 			else if( a.cost < b.cost )
-				return 1;
-			else if( a.cost > b.cost )
 				return -1;
+			else if( a.cost > b.cost )
+				return 1;
 			return 0;
 		}
 	}

@@ -149,15 +149,16 @@ namespace InApp
 
 		public static void reciveConsuming(DevicePluginStream.ResponesStream _origin, NativeDefine.BuyProductInfo _value)
 		{
+			System.Action<ProductInfo, object> fnConsum = gFNConsum;
+			gFNConsum = null;
+
 			if (_origin.vIsSuccess && null != _value)
 			{
-				if(null != gFNConsum)
+				if(null != fnConsum)
 				{
-					gFNConsum(productInfos.get(_value.vProductId), _value);
+					fnConsum(productInfos.get(_value.vProductId), _value);
 				}
 			}
-
-			gFNConsum = null;
 		}
 
 		public static void requestMarket()

@@ -135,6 +135,7 @@ namespace utillity
 			
 			TripleDESCryptoServiceProvider tdes = new TripleDESCryptoServiceProvider();
 			tdes.Key = keyArray;
+			Array.Resize(ref arrayIv, 8);
 			tdes.IV = arrayIv;
 			tdes.Mode = CipherMode.CBC;
 			tdes.Padding = PaddingMode.PKCS7;
@@ -192,6 +193,7 @@ namespace utillity
 			
 			TripleDESCryptoServiceProvider tdes = new TripleDESCryptoServiceProvider();
 			tdes.Key = keyArray;
+			Array.Resize(ref arrayIv, 8);
 			tdes.IV = arrayIv;
 			tdes.Mode = CipherMode.CBC;
 			tdes.Padding = PaddingMode.PKCS7;
@@ -229,6 +231,7 @@ namespace utillity
 			
 			Aes tdes = Aes.Create();
 			tdes.Key = keyArray;
+			tdes.IV = new byte[16];
 			tdes.Mode = CipherMode.CBC;
 			tdes.Padding = PaddingMode.PKCS7;
 			
@@ -289,6 +292,7 @@ namespace utillity
 			
 			Aes tdes = Aes.Create();
 			tdes.Key = keyArray;
+			tdes.IV = new byte[16];
 			tdes.Mode = CipherMode.CBC;
 			tdes.Padding = PaddingMode.PKCS7;
 			

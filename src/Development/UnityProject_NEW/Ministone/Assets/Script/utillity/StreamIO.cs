@@ -346,7 +346,7 @@ namespace utillity
 			}
 			
 			foreach (var di in _info.GetDirectories()) {
-				getFiles(di.FullName, ref _contain);
+				getAllFiles(di.FullName, ref _contain);
 			}
 
 		}

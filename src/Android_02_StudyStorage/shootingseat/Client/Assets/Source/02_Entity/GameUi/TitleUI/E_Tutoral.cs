@@ -53,6 +53,16 @@ public class E_Tutorial : Entity
 	{
 		base.setLayer ();
 	}
+
+	public override bool onBackPressed ()
+	{
+		if(gameObject.activeSelf && null != gameObject.transform.parent)
+		{
+			onPressedExit();
+			return true;
+		}
+		return false;
+	}
 	#endregion
 	
 	private E_GamestartUI gamestartui
