@@ -20,7 +20,7 @@ static class Program
         start.AddComponent<InstallObject>();
         start.AddComponent<ErrorReport>();
         PlayerLoop.step(Frame);
-        Console.WriteLine("ready: look, tap <object> [handler], drag <x> <y>, release, key escape, wait <seconds>, quit");
+        Console.WriteLine("ready: look, tap <path> [handler], drag <x> <y> [finger], release [finger], scroll <object> <pixels>, key escape, wait <seconds>, quit");
 
         int shown = 0;
         string line;
@@ -39,29 +39,87 @@ static class Program
                     else target.SendMessage(w.Length > 2 ? w[2] : "OnClick", SendMessageOptions.DontRequireReceiver);
                     PlayerLoop.step(Frame);
                     break;
-                case "drag": Input.drag(float.Parse(w[1]), float.Parse(w[2])); PlayerLoop.step(Frame); break;
-                case "release": Input.release(); PlayerLoop.step(Frame); break;
+                case "drag": Input.drag(float.Parse(w[1]), float.Parse(w[2]), w.Length > 3 ? int.Parse(w[3]) : 0); PlayerLoop.step(Frame); break;
+                case "release": Input.release(w.Length > 1 ? int.Parse(w[1]) : 0); PlayerLoop.step(Frame); break;
+                case "scroll":
+                    UIScrollView view = w.Length > 2 && find(w[1]) != null ? find(w[1]).GetComponent<UIScrollView>() : null;
+                    if (view == null) Console.WriteLine("no active scroll view " + (w.Length > 1 ? w[1] : ""));
+                    else view.MoveRelative(view.movement == UIScrollView.Movement.Horizontal ? new Vector3(float.Parse(w[2]), 0f, 0f) : new Vector3(0f, float.Parse(w[2]), 0f));
+                    PlayerLoop.step(Frame);
+                    break;
                 case "key":
                     if (w.Length > 1 && w[1] == "escape") Input.press(KeyCode.Escape);
                     PlayerLoop.step(Frame);
                     break;
                 case "wait": PlayerLoop.run(w.Length > 1 ? float.Parse(w[1]) : 1f, Frame); break;
-                case "quit": quit = true; break;
+                case "quit": Application.Quit(); PlayerLoop.step(Frame); break;
                 default: Console.WriteLine("unknown command " + w[0]); break;
             }
-            for (; shown < PlayerLoop.errors.Count; shown++) Console.WriteLine("error: " + PlayerLoop.errors[shown]);
-            foreach (string l in Debug.lines) if (l.StartsWith("Error") || l.StartsWith("Exception")) Console.WriteLine(l);
-            Debug.lines.Clear();
+            shown = report(shown);
         }
-        if (Application.quitCount > 0) Console.WriteLine("the app closed");
+        // the end of the input closes the app as the player does: the game saves on its way out
+        if (!quit) { Application.Quit(); PlayerLoop.step(Frame); }
+        report(shown);
+        Console.WriteLine("the app closed");
         return 0;
     }
 
-    static GameObject find(string name)
+    // the errors and error lines since the last command
+    static int report(int shown)
     {
-        foreach (Transform t in UnityEngine.Object.FindObjectsOfType<Transform>())
-            if (t.gameObject.name == name || t.gameObject.name == name + "(Clone)") return t.gameObject;
-        return null;
+        for (; shown < PlayerLoop.errors.Count; shown++) Console.WriteLine("error: " + PlayerLoop.errors[shown]);
+        foreach (string l in Debug.lines) if (l.StartsWith("Error") || l.StartsWith("Exception")) Console.WriteLine(l);
+        Debug.lines.Clear();
+        return shown;
+    }
+
+    // a path of names, as look prints them: the first step anywhere, each next one a child of the step before;
+    // "name#n" takes the n-th active child of that name
+    static GameObject find(string path)
+    {
+        List<GameObject> found = new List<GameObject>();
+        foreach (Transform t in UnityEngine.Object.FindObjectsOfType<Transform>()) found.Add(t.gameObject);
+        string[] steps = path.Split('/');
+        for (int s = 0; s < steps.Length; s++)
+        {
+            string[] step = steps[s].Split('#');
+            int nth = step.Length > 1 ? int.Parse(step[1]) : 1;
+            List<GameObject> next = new List<GameObject>();
+            foreach (GameObject go in found)
+            {
+                int seen = 0;
+                IEnumerable<GameObject> candidates = s == 0 ? new[] { go } : children(go);
+                foreach (GameObject c in candidates)
+                    if (c.activeInHierarchy && (c.name == step[0] || c.name == step[0] + "(Clone)") && (s == 0 || ++seen == nth)) next.Add(c);
+            }
+            found = next;
+        }
+        return found.Count == 0 ? null : found[0];
+    }
+
+    static IEnumerable<GameObject> children(GameObject go)
+    {
+        for (int i = 0; i < go.transform.childCount; i++) yield return go.transform.GetChild(i).gameObject;
+    }
+
+    // the path of a child object from its entity, as find takes it
+    static string pathFrom(Transform entity, Transform t)
+    {
+        string path = "";
+        for (; t != entity && t != null; t = t.parent)
+        {
+            int nth = 0, same = 0;
+            for (int i = 0; i < t.parent.childCount; i++)
+            {
+                Transform c = t.parent.GetChild(i);
+                if (!c.gameObject.activeInHierarchy || c.name != t.name) continue;
+                same++;
+                if (c == t) nth = same;
+            }
+            string step = t.name.Replace("(Clone)", "") + (nth > 1 ? "#" + nth : "");
+            path = path.Length == 0 ? step : step + "/" + path;
+        }
+        return path;
     }
 
     // the screen: the entities in the layers, top layer first, with the visible labels' text and the sprites' names
@@ -77,16 +135,16 @@ static class Program
             {
                 // a pooled entity waits far off the screen (E_GameResourceMgr parks it at 1000, 1000)
                 if (e == null || !e.gameObject.activeInHierarchy || Mathf.Abs(e.transform.position.x) > 100f || Mathf.Abs(e.transform.position.y) > 100f) continue;
+                // the visible label texts and sprite names, and each button or toggle by its path, in the order they stand
                 List<string> shown = new List<string>();
                 UIWidget[] widgets = e.GetComponentsInChildren<UIWidget>();
-                foreach (UIWidget wdg in widgets)
-                {
-                    if (!wdg.isVisible) continue;
-                    if (wdg is UILabel && ((UILabel)wdg).text.Length > 0) shown.Add("  " + wdg.gameObject.name + ": \"" + ((UILabel)wdg).text.Replace("\n", " ") + "\"");
-                    else if (wdg is UISprite && ((UISprite)wdg).spriteName.Length > 0) shown.Add("  " + wdg.gameObject.name + ": [" + ((UISprite)wdg).spriteName + "]");
-                }
                 foreach (MonoBehaviour b in e.GetComponentsInChildren<MonoBehaviour>())
-                    if ((b is UIButton || b is UIToggle) && b.gameObject != e.gameObject) shown.Add("  " + b.gameObject.name + ": <" + b.GetType().Name + (b is UIToggle && ((UIToggle)b).value ? " on" : "") + ">");
+                {
+                    UIWidget wdg = b as UIWidget;
+                    if (wdg != null && wdg.isVisible && wdg is UILabel && ((UILabel)wdg).text.Length > 0) shown.Add("  " + wdg.gameObject.name + ": \"" + ((UILabel)wdg).text.Replace("\n", " ") + "\"");
+                    else if (wdg != null && wdg.isVisible && wdg is UISprite && ((UISprite)wdg).spriteName.Length > 0) shown.Add("  " + wdg.gameObject.name + ": [" + ((UISprite)wdg).spriteName + "]");
+                    else if ((b is UIButton || b is UIToggle) && b.gameObject != e.gameObject) shown.Add("  " + pathFrom(e.transform, b.transform) + ": <" + b.GetType().Name + (b is UIToggle && ((UIToggle)b).value ? " on" : "") + ">");
+                }
                 // a UI entity that shows nothing is not seen
                 if (shown.Count == 0 && layer >= define.LayerType.fieldui && layer != define.LayerType.field && widgets.Length > 0) continue;
                 any = true;

@@ -51,13 +51,14 @@ namespace UnityEngine
             set { gPersistentDataPath = value; }
         }
 
-        // URLs opened and quits asked, as a phone would see them
+        // URLs opened and quits asked, as a phone would see them; the app closes at the end of the frame that asks
         public static readonly List<string> openedURLs = new List<string>();
         public static int quitCount { get; private set; }
         public static event Action quitting;
 
         public static void OpenURL(string url) { openedURLs.Add(url); Debug.Log("OpenURL " + url); }
-        public static void Quit() { quitCount++; if (quitting != null) quitting(); }
+        public static void Quit() { if (PlayerLoop.quit()) quitCount++; }
+        internal static void raiseQuitting() { if (quitting != null) quitting(); }
         public static void RegisterLogCallback(LogCallback handler) { gRegistered = handler; }
         public static void RegisterLogCallbackThreaded(LogCallback handler) { gRegistered = handler; }
 

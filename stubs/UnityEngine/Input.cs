@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.Input: one finger and the keys, fed by the host or a test.
+// Stand-in for UnityEngine.Input: fingers by id and the keys, fed by the host or a test.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -17,50 +17,60 @@ namespace UnityEngine
 
     public static class Input
     {
+        // a finger on the screen, by its id
+        class Finger { public Vector2 position, delta; public bool began, ended; }
+
         static readonly HashSet<KeyCode> gKeysDown = new HashSet<KeyCode>();
-        static bool gTouching;
-        static bool gTouchBegan;
-        static bool gTouchEnded;
-        static Vector2 gPosition;
-        static Vector2 gDelta;
+        static readonly SortedDictionary<int, Finger> gFingers = new SortedDictionary<int, Finger>();
 
         public static bool multiTouchEnabled { get; set; }
         public static bool simulateMouseWithTouches { get; set; }
-        public static Vector3 mousePosition { get { return gPosition; } }
+        // the mouse follows the first finger, as Unity simulates it from the touches
+        public static Vector3 mousePosition { get { Touch[] t = touches; return t.Length == 0 ? Vector3.zero : (Vector3)t[0].position; } }
         public static Vector3 acceleration { get { return Vector3.zero; } }
-        public static int touchCount { get { return gTouching || gTouchEnded ? 1 : 0; } }
-        public static Touch[] touches { get { return touchCount == 0 ? new Touch[0] : new[] { GetTouch(0) }; } }
-        public static bool anyKeyDown { get { return gKeysDown.Count > 0 || gTouchBegan; } }
-
-        public static Touch GetTouch(int index)
+        public static int touchCount { get { return gFingers.Count; } }
+        public static Touch[] touches
         {
-            TouchPhase phase = gTouchBegan ? TouchPhase.Began : gTouchEnded ? TouchPhase.Ended : (gDelta == Vector2.zero ? TouchPhase.Stationary : TouchPhase.Moved);
-            return new Touch { fingerId = 0, position = gPosition, deltaPosition = gDelta, phase = phase, tapCount = 1 };
+            get
+            {
+                List<Touch> list = new List<Touch>();
+                foreach (KeyValuePair<int, Finger> f in gFingers)
+                {
+                    TouchPhase phase = f.Value.began ? TouchPhase.Began : f.Value.ended ? TouchPhase.Ended : (f.Value.delta == Vector2.zero ? TouchPhase.Stationary : TouchPhase.Moved);
+                    list.Add(new Touch { fingerId = f.Key, position = f.Value.position, deltaPosition = f.Value.delta, phase = phase, tapCount = 1 });
+                }
+                return list.ToArray();
+            }
         }
-        public static bool GetMouseButton(int button) { return button == 0 && gTouching; }
-        public static bool GetMouseButtonDown(int button) { return button == 0 && gTouchBegan; }
-        public static bool GetMouseButtonUp(int button) { return button == 0 && gTouchEnded; }
+        public static bool anyKeyDown { get { return gKeysDown.Count > 0 || began(); } }
+
+        public static Touch GetTouch(int index) { return touches[index]; }
+        public static bool GetMouseButton(int button) { return button == 0 && gFingers.Count > 0 && !GetMouseButtonUp(0); }
+        public static bool GetMouseButtonDown(int button) { return button == 0 && began(); }
+        public static bool GetMouseButtonUp(int button) { foreach (Finger f in gFingers.Values) if (!f.ended) return false; return button == 0 && gFingers.Count > 0; }
         public static bool GetKeyDown(KeyCode key) { return gKeysDown.Contains(key); }
         public static bool GetKeyUp(KeyCode key) { return gKeysDown.Contains(key); }
         public static bool GetKey(KeyCode key) { return gKeysDown.Contains(key); }
         public static float GetAxis(string axisName) { return 0f; }
 
+        static bool began() { foreach (Finger f in gFingers.Values) if (f.began) return true; return false; }
+
         // a finger put down or moved to screen pixels (x, y), y up from the bottom
-        public static void drag(float x, float y)
+        public static void drag(float x, float y, int finger = 0)
         {
             Vector2 p = new Vector2(x, y);
-            gDelta = gTouching ? p - gPosition : Vector2.zero;
-            if (!gTouching) gTouchBegan = true;
-            gTouching = true;
-            gPosition = p;
+            Finger f;
+            if (!gFingers.TryGetValue(finger, out f) || f.ended) gFingers[finger] = f = new Finger { position = p, began = true };
+            f.delta = p - f.position;
+            f.position = p;
         }
         // the finger lifted
-        public static void release()
+        public static void release(int finger = 0)
         {
-            if (!gTouching) return;
-            gTouching = false;
-            gTouchEnded = true;
-            gDelta = Vector2.zero;
+            Finger f;
+            if (!gFingers.TryGetValue(finger, out f)) return;
+            f.ended = true;
+            f.delta = Vector2.zero;
         }
         // a key held for the next frame
         public static void press(KeyCode key) { gKeysDown.Add(key); }
@@ -68,9 +78,12 @@ namespace UnityEngine
         internal static void endFrame()
         {
             gKeysDown.Clear();
-            gTouchBegan = false;
-            gTouchEnded = false;
-            gDelta = Vector2.zero;
+            foreach (KeyValuePair<int, Finger> f in new List<KeyValuePair<int, Finger>>(gFingers))
+            {
+                if (f.Value.ended) gFingers.Remove(f.Key);
+                f.Value.began = false;
+                f.Value.delta = Vector2.zero;
+            }
         }
     }
 }

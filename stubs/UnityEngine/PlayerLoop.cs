@@ -22,9 +22,12 @@ namespace UnityEngine
         // runs the callback at the start of the next frame, as a native SDK or plug-in answers
         public static void post(Action callback) { gPosted.Add(callback); }
 
-        // runs one frame of the given length in seconds
+        static bool gQuitAsked, gClosed;
+
+        // runs one frame of the given length in seconds; none once the app has closed
         public static void step(float dt)
         {
+            if (gClosed) return;
             Time.advance(dt);
             Action[] posted = gPosted.ToArray();
             gPosted.Clear();
@@ -52,20 +55,40 @@ namespace UnityEngine
                 if (Object.alive(pair.Value)) destroyNow(pair.Value);
             }
             Input.endFrame();
+            if (gQuitAsked) close();
         }
 
-        // runs frames of a fixed step until the given game time has passed
+        // Application.Quit: the app closes at the end of the frame; false when it is closing already
+        internal static bool quit() { bool first = !gQuitAsked; gQuitAsked = true; return first; }
+
+        // as Unity closes an app: OnApplicationQuit to every running behaviour, then every object is destroyed
+        static void close()
+        {
+            gClosed = true;
+            foreach (MonoBehaviour b in gBehaviours.ToArray())
+                if (running(b)) message(b, "OnApplicationQuit");
+            Application.raiseQuitting();
+            foreach (GameObject go in gRoots.ToArray()) if (Object.alive(go)) destroyNow(go);
+        }
+
+        // runs frames of a fixed step until the given game time has passed or the app has closed
         public static void run(float seconds, float frame = 1f / 30f)
         {
             float until = Time.realtimeSinceStartup + seconds;
-            while (Time.realtimeSinceStartup + frame * 0.5f < until) step(frame);
+            while (!gClosed && Time.realtimeSinceStartup + frame * 0.5f < until) step(frame);
         }
 
-        // clears the scene, the clock and the input: a fresh start for a test or a run
+        // clears the scene, the clock and the input: a fresh start for a test or a run, as a new process
+        // (the last run's objects are gone and run no more scripts)
         public static void reset()
         {
-            foreach (GameObject go in gRoots.ToArray()) if (Object.alive(go)) destroyNow(go);
+            foreach (GameObject go in sceneObjects())
+            {
+                foreach (Component c in go.components) c.vDestroyed = true;
+                go.vDestroyed = true;
+            }
             gRoots.Clear(); gBehaviours.Clear(); gDestroyQueue.Clear(); errors.Clear(); gPosted.Clear();
+            gQuitAsked = gClosed = false;
             Time.reset();
             Input.endFrame();
         }

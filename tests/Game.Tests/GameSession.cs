@@ -18,12 +18,20 @@ public class StartFixture
     public StartFixture()
     {
         Directory.CreateDirectory(data);
-        PlayerLoop.reset();
         Unity3DConsent.reset();
         Unity3DConsent.leavePaidPurchase("com.dorvolio.turnundead.buy1");   // two purchases the last run did not consume
         Unity3DConsent.leavePaidPurchase("com.dorvolio.turnundead.buy2");
         UnityEngine.Random.InitState(7);
         Application.persistentDataPath = data;
+        open();
+    }
+
+    // the app opened: the start object on a fresh scene, as the host puts it; a new process has no pending store
+    // request (InAppMgr keeps the product-info caller once asked)
+    public static void open()
+    {
+        PlayerLoop.reset();
+        typeof(InApp.InAppMgr).GetField("gFNProductInfo", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).SetValue(null, null);
         GameObject start = new GameObject("InstallObject");
         start.AddComponent<InstallObject>();
         start.AddComponent<ErrorReport>();

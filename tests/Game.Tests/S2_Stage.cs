@@ -58,6 +58,43 @@ public partial class GameSession
         Assert.Equal(1f, global.sValue.gWorldTime);
     }
 
+    // the most firings on the screen in half a second with finger 0 held
+    static int mostFiringsInHalfASecond()
+    {
+        int most = 0;
+        for (int f = 0; f < 15; f++)
+        {
+            Input.drag(360f, 200f);
+            PlayerLoop.step(1f / 30f);
+            int n = 0;
+            rennotia.Vector<Entity> list = LayerMgr.instance.getEntityList(define.EntityType.firing);
+            for (int i = 0; i < list.count; i++)
+                if (list.get(i).gameObject.activeInHierarchy && Mathf.Abs(list.get(i).transform.position.x) < 100f) n++;
+            most = System.Math.Max(most, n);
+        }
+        return most;
+    }
+
+    [Fact]
+    public void S2_03b_ASecondFingerFiresTheSkillVolleyOnceTheGaugeIsReady()
+    {
+        E_Unit unit = find<E_Unit>();
+        inGame.addskillfiringpower = 0;
+        play(0.5f, () => false);
+        Input.drag(500f, 300f, 1);
+        PlayerLoop.step(1f / 30f);
+        Assert.False(unit.isSkillShoot);   // the gauge empty: nothing
+        Input.release(1);
+        inGame.skillfiringpoint = (int)StaticDataInfomation.gSkillFiringPoint - 1;   // one hit short of a full gauge
+        Assert.True(play(30f, () => inGame.isSkillFiringReady));
+        int before = mostFiringsInHalfASecond();
+        Input.drag(500f, 300f, 1);
+        PlayerLoop.step(1f / 30f);
+        Assert.True(unit.isSkillShoot);
+        Assert.True(mostFiringsInHalfASecond() > before);   // the volley: more than the normal gun
+        Input.release(1);
+    }
+
     [Fact]
     public void S2_04_TheUnitsDeathOpensTheGameOver()
     {

@@ -277,11 +277,18 @@ public partial class GameSession
     }
 
     [Fact]
-    public void S3_13_TheBackKeyOnTheLobbyAsksAndQuitsOnYes()
+    public void S3_13_TheBackKeyOnTheLobbyAsksAndQuitsOnYesAndTheQuitSaves()
     {
         int quits = Application.quitCount;
         // after eight returns the lobby asks for a review first (E_MainGameUI.OnEnable)
         while (find<E_YesOrNoBox>() != null) answer(false);
+        save.cash = 30; save.gold = 0;
+        tap<E_MainGameUI>("pressedGOLD");
+        PlayerLoop.run(0.5f);
+        tapChild<E_GoldshopUI>("vCashButton1");
+        PlayerLoop.run(0.3f);
+        answer(true);
+        close<E_GoldshopUI>();
         Input.press(KeyCode.Escape);
         PlayerLoop.run(0.3f);
         Assert.Equal("Quit the game?", find<E_GameOut>().vDetail.text);
@@ -292,5 +299,14 @@ public partial class GameSession
         PlayerLoop.run(0.3f);
         tap<E_GameOut>("pressedYes");
         Assert.Equal(quits + 1, Application.quitCount);
+        Assert.Null(find<E_MainGameUI>());   // the app closed
+        // opened again, the save holds the trade
+        StartFixture.open();
+        Assert.Equal(5000ul, save.gold);
+        Assert.Equal(10ul, save.cash);
+        for (int i = 0; i < 3 && find<E_YesOrNoBox>() != null; i++) answer(false);
+        tap<E_MainUI>("onPressTouch");
+        PlayerLoop.run(3f);
+        Assert.NotNull(find<E_MainGameUI>());
     }
 }

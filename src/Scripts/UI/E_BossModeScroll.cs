@@ -107,7 +107,7 @@ public class E_BossModeScroll : EntityScroll
 
         int _count = vBossStages.count / 3;
         if (vBossStages.count % 3 > 0) _count += 1;
-        p_MaxLine = _count - 1;
+        p_MaxLine = _count;
     }
 
     public E_BossModeScroll bossModeScroll

@@ -42,17 +42,18 @@ namespace behavior
 				_action.onInit(this, vMeEntity, vFromEntity, vToEntity);
 		}
 
+		// a from that an onParser handed on before the start stays (an effect's unit)
 		public virtual void onStart(Entity _me, Entity _from, Entity _to)
 		{
 			vMeEntity = _me;
-			vFromEntity = _from;
+			vFromEntity = null == vFromEntity ? _from : vFromEntity;
 			vToEntity = _to;
 			vMe = null == _me ? null : _me.gameObject;
-			vFrom = null == _from ? null : _from.gameObject;
+			vFrom = null == vFromEntity ? null : vFromEntity.gameObject;
 			vTo = null == _to ? null : _to.gameObject;
 			vIsStart = true;
 			foreach (Action kAction in allActions())
-				kAction.onInit(this, _me, _from, _to);
+				kAction.onInit(this, _me, vFromEntity, _to);
 		}
 
 		public virtual void onFinish()

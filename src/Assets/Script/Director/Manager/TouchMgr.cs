@@ -2,7 +2,7 @@ using UnityEngine;
 using rennotia;
 
 //----------------------------------------------------------------------------------------------------
-// the finger on the screen: tells each registered object when a touch comes in, moves on and goes out
+// the fingers on the screen: tells each registered object when a touch comes in, moves on and goes out
 //----------------------------------------------------------------------------------------------------
 public class TouchMgr : SingletonObject<TouchMgr>
 {
@@ -50,7 +50,13 @@ public class TouchMgr : SingletonObject<TouchMgr>
         if (0 == Input.touchCount || LayerMgr.instance.p_EventLock)
             return;
 
-        Touch kTouch = Input.GetTouch(0);
+        foreach (Touch kTouch in Input.touches)
+            onFinger(kTouch);
+    }
+
+    // one finger's touch to every registered object
+    void onFinger(Touch kTouch)
+    {
         foreach (TouchRegistry kRegistry in vRegistries.vValuesArray)
         {
             if (null == kRegistry.vTarget || !kRegistry.vTarget.activeInHierarchy)
