@@ -72,13 +72,19 @@ public partial class GameSession : IClassFixture<StartFixture>
     static SaveInfomation save { get { return GameDataMgr.instance.getGameData<SaveInfomation>(define.GameDataType.SaveInfomation); } }
     static InGameInfomation inGame { get { return GameDataMgr.instance.getGameData<InGameInfomation>(define.GameDataType.InGameInfomation); } }
 
-    // from the lobby through the mission screen to the game-start screen's start button
-    static void pressGameStart()
+    // from the lobby through the mission screen to the game-start screen
+    static void openGameStart()
     {
         tap<E_MainGameUI>("pressedGameStart");
         PlayerLoop.run(0.5f);
         tap<E_MissionUI>("onPressedGameStart");
         PlayerLoop.run(0.5f);
+    }
+
+    // and its start button
+    static void pressGameStart()
+    {
+        openGameStart();
         tap<E_GamestartUI>("onPressedGameStart");
         PlayerLoop.run(0.5f);
     }

@@ -45,6 +45,13 @@ public partial class GameSession
     }
 
     [Fact]
+    public void S2_02b_StageOneMonstersDropGoldThatTheUnitCollects()
+    {
+        ulong gold = inGame.originGold;
+        Assert.True(play(30f, () => inGame.originGold > gold));
+    }
+
+    [Fact]
     public void S2_03_TheBackKeyOpensThePauseAndContinueGoesOn()
     {
         Input.release();
@@ -93,6 +100,21 @@ public partial class GameSession
         Assert.True(unit.isSkillShoot);
         Assert.True(mostFiringsInHalfASecond() > before);   // the volley: more than the normal gun
         Input.release(1);
+    }
+
+    [Fact]
+    public void S2_03c_AShotBoxDropsAnItemThatTheUnitPicksUp()
+    {
+        E_Unit unit = find<E_Unit>();
+        int picked = inGame.getDestoryItems.count;
+        E_StageMgr.gStageMgr.onStartBoxObject();
+        PlayerLoop.step(1f / 30f);
+        E_Object box = System.Linq.Enumerable.First(Object.FindObjectsOfType<E_Object>(), o => o.isItemsBox && !o.isDeath);
+        box.transform.position = unit.transform.position + new Vector3(0f, 3f, 0f);   // in the unit's line of fire
+        Assert.True(play(20f, () => System.Linq.Enumerable.Any(Object.FindObjectsOfType<E_Object>(), o => o.isItems && o.objects.vObjects.idx > 0)));   // shot open, it drops an item
+        Assert.True(play(20f, () => inGame.getDestoryItems.count > picked));   // the item falls onto the unit
+        // the box's kind of item: invincibility, shield, reload, power-up or a gun change, never another box
+        Assert.Contains(inGame.getDestoryItems.get(inGame.getDestoryItems.count - 1).typeIdx, new ulong[] { 3, 4, 5, 6, 7, 8 });
     }
 
     [Fact]

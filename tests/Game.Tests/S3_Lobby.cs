@@ -309,4 +309,49 @@ public partial class GameSession
         PlayerLoop.run(3f);
         Assert.NotNull(find<E_MainGameUI>());
     }
+
+    [Fact]
+    public void S3_14_AfterItsCooltimeEachMissionSlotDrawsANewMission()
+    {
+        save.missions.Clear();   // the three missions done and cleared
+        tap<E_MainGameUI>("pressedGameStart");
+        PlayerLoop.run(0.5f);   // the empty slots go on their cooltime
+        foreach (ulong item in new ulong[] { 3, 4, 5 }) save.getCooltimeItem(item).cooltimeEnd = System.DateTime.UtcNow.AddSeconds(-1);   // a minute on
+        PlayerLoop.run(1.5f);
+        Assert.Equal(3, save.missions.Count);
+        StaticDataInfomation data = GameDataMgr.instance.getGameData<StaticDataInfomation>(define.GameDataType.StaticDataInfomation);
+        Assert.True(System.Linq.Enumerable.Count(System.Linq.Enumerable.Distinct(System.Linq.Enumerable.Select(save.missions, m => data.missions.get(m.missionidx).goalIdx))) > 1);
+        Assert.Empty(PlayerLoop.errors);
+        close<E_MissionUI>();
+    }
+
+    [Fact]
+    public void S3_15_AReadiedItemActsInTheStageThenWaitsItsCooldownUntilTheAd()
+    {
+        openGameStart();
+        E_ItemInfoSlot slot = find<E_GamestartUI>().GetComponentInChildren<E_ItemInfoSlot>();   // the list's first line
+        Assert.Equal("item_magnet", slot.transform.Find("vIcon").GetComponent<UISprite>().spriteName);
+        slot.gameObject.SendMessage("onSelect");
+        PlayerLoop.step(1f / 30f);
+        Assert.Equal("Equipped", slot.transform.Find("vButtonLabel").GetComponent<UILabel>().text);
+        tap<E_GamestartUI>("onPressedGameStart");
+        PlayerLoop.run(3f);
+        Assert.True(inGame.isMagnet);
+        Assert.Equal("icon_01", find<E_InGameUI>().transform.Find("vItemIconView").Find("vCount1Icon").GetComponent<UISprite>().spriteName);
+        Assert.True(save.getAdvertisingItem(2).end > System.DateTime.UtcNow);   // on its cooldown
+        tap<E_InGameUI>("onPressedPause");
+        PlayerLoop.run(0.5f);
+        tap<E_PauseUI>("onPressedGoMain");
+        PlayerLoop.run(2f);
+        while (find<E_YesOrNoBox>() != null) answer(false);
+        openGameStart();
+        tap<E_GamestartUI>("onPressedAdvertisement");
+        PlayerLoop.run(0.3f);
+        answer(true);
+        PlayerLoop.run(1f);
+        Assert.Null(save.getAdvertisingItem(2));   // the ad takes the cooldowns off
+        Input.press(KeyCode.Escape);
+        PlayerLoop.run(0.5f);
+        Assert.Null(find<E_GamestartUI>());
+    }
 }
