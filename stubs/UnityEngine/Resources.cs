@@ -76,7 +76,7 @@ namespace UnityEngine
         }
     }
 
-    // builds a prefab from its text: "name: Component, Component, field[N], list=object.method[(self|object)], @layer, inactive",
+    // builds a prefab from its text: "name: Component, Component, field[N], list=object.method[(self|object)], field="text", @layer, inactive",
     // two spaces of indent a level
     internal static class Prefab
     {
@@ -123,11 +123,26 @@ namespace UnityEngine
             return root;
         }
 
-        // "field=object.method": the event-delegate list field of a component on this object calls the method of the named object
+        // "field=object.method": the event-delegate list field of a component on this object calls the method of the named object;
+        // "field=\"text\"" or "field=3": the field or property of a component on this object takes the value
         static void wire(GameObject root, GameObject go, string link)
         {
             string field = link.Substring(0, link.IndexOf('=')).Trim();
             string target = link.Substring(link.IndexOf('=') + 1).Trim();
+            int number;
+            bool isNumber = int.TryParse(target, out number);
+            if (target.StartsWith("\"") || isNumber)
+            {
+                object value = isNumber ? (object)number : target.Trim('"');
+                foreach (Component c in go.components)
+                {
+                    FieldInfo vf = c.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+                    PropertyInfo vp = c.GetType().GetProperty(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+                    if (vf != null && vf.FieldType == value.GetType()) { vf.SetValue(c, value); return; }
+                    if (vp != null && vp.PropertyType == value.GetType()) { vp.SetValue(c, value); return; }
+                }
+                throw new InvalidDataException("prefab value " + link + ": no such field");
+            }
             // "(self)" or "(name)": the method's one argument is this component, or the one of the named object
             string argument = null;
             if (target.EndsWith(")")) { argument = target.Substring(target.IndexOf('(') + 1).TrimEnd(')'); target = target.Substring(0, target.IndexOf('(')); }
