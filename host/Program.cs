@@ -42,7 +42,8 @@ static class Program
                 case "drag": Input.drag(float.Parse(w[1]), float.Parse(w[2]), w.Length > 3 ? int.Parse(w[3]) : 0); PlayerLoop.step(Frame); break;
                 case "release": Input.release(w.Length > 1 ? int.Parse(w[1]) : 0); PlayerLoop.step(Frame); break;
                 case "scroll":
-                    UIScrollView view = w.Length > 2 && find(w[1]) != null ? find(w[1]).GetComponent<UIScrollView>() : null;
+                    GameObject scrolled = w.Length > 2 ? find(w[1]) : null;
+                    UIScrollView view = scrolled != null ? scrolled.GetComponent<UIScrollView>() : null;
                     if (view == null) Console.WriteLine("no active scroll view " + (w.Length > 1 ? w[1] : ""));
                     else view.MoveRelative(view.movement == UIScrollView.Movement.Horizontal ? new Vector3(float.Parse(w[2]), 0f, 0f) : new Vector3(0f, float.Parse(w[2]), 0f));
                     PlayerLoop.step(Frame);
