@@ -91,11 +91,26 @@ static class Program
                 int seen = 0;
                 IEnumerable<GameObject> candidates = s == 0 ? new[] { go } : children(go);
                 foreach (GameObject c in candidates)
-                    if (c.activeInHierarchy && (c.name == step[0] || c.name == step[0] + "(Clone)") && (s == 0 || ++seen == nth)) next.Add(c);
+                    if (c.activeInHierarchy && (c.name == step[0] || c.name == step[0] + "(Clone)") && (s == 0 ? step.Length == 1 || nthOf(c.transform) == nth : ++seen == nth)) next.Add(c);
             }
             found = next;
         }
         return found.Count == 0 ? null : found[0];
+    }
+
+    // the place of an object among its parent's active children of the same name, as pathFrom counts it
+    static int nthOf(Transform t)
+    {
+        if (t.parent == null) return 1;
+        int same = 0;
+        for (int i = 0; i < t.parent.childCount; i++)
+        {
+            Transform c = t.parent.GetChild(i);
+            if (!c.gameObject.activeInHierarchy || c.name != t.name) continue;
+            same++;
+            if (c == t) return same;
+        }
+        return same;
     }
 
     static IEnumerable<GameObject> children(GameObject go)
@@ -109,14 +124,7 @@ static class Program
         string path = "";
         for (; t != entity && t != null; t = t.parent)
         {
-            int nth = 0, same = 0;
-            for (int i = 0; i < t.parent.childCount; i++)
-            {
-                Transform c = t.parent.GetChild(i);
-                if (!c.gameObject.activeInHierarchy || c.name != t.name) continue;
-                same++;
-                if (c == t) nth = same;
-            }
+            int nth = nthOf(t);
             string step = t.name.Replace("(Clone)", "") + (nth > 1 ? "#" + nth : "");
             path = path.Length == 0 ? step : step + "/" + path;
         }
