@@ -145,6 +145,10 @@ namespace behavior
 			vFrom = null;
 			vTo = null;
 
+			vMeEntity = null;
+			vFromEntity = null;
+			vToEntity = null;
+
 			vLockAniamtions.allRemove();
 			vLockCategorys.allRemove();
 
