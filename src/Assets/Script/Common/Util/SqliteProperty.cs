@@ -468,7 +468,7 @@ public class SqliteProperty : SqliteBase
         {
             return true;
         }
-        if (_fieldInfo.FieldType.IsClass)
+        if (_fieldInfo.FieldType.IsClass && _fieldInfo.FieldType != typeof(string))
         {
             return false;
         }
@@ -747,8 +747,7 @@ public class SqliteProperty : SqliteBase
             return -1L;
         }
 
-        vReader.Read();
-        long ReturnValue = vReader.GetInt64(0);
+        long ReturnValue = (vReader.Read() && !vReader.IsDBNull(0)) ? vReader.GetInt64(0) : -1L;
         vReader.Close();
 
         return ReturnValue;
@@ -776,8 +775,7 @@ public class SqliteProperty : SqliteBase
             return -1L;
         }
 
-        vReader.Read();
-        long ReturnValue = vReader.GetInt64(0);
+        long ReturnValue = (vReader.Read() && !vReader.IsDBNull(0)) ? vReader.GetInt64(0) : -1L;
         vReader.Close();
 
         return ReturnValue;
@@ -806,8 +804,7 @@ public class SqliteProperty : SqliteBase
             return -1L;
         }
 
-        vReader.Read();
-        long ReturnValue = vReader.GetInt64(0);
+        long ReturnValue = (vReader.Read() && !vReader.IsDBNull(0)) ? vReader.GetInt64(0) : -1L;
         vReader.Close();
 
         return ReturnValue;
@@ -835,8 +832,7 @@ public class SqliteProperty : SqliteBase
             return -1L;
         }
 
-        vReader.Read();
-        long ReturnValue = vReader.GetInt64(0);
+        long ReturnValue = (vReader.Read() && !vReader.IsDBNull(0)) ? vReader.GetInt64(0) : -1L;
         vReader.Close();
 
         return ReturnValue;
@@ -930,7 +926,7 @@ public class SqliteProperty : SqliteBase
             }
 
             str1 += string.Format("{0},", (object)vField.Name);
-            str2 += string.Format("'{0}',", (object)vField.GetValue((object)_Object).ToString().Replace("'", "''"));
+            str2 += string.Format("'{0}',", (object)Convert.ToString(vField.GetValue((object)_Object)).Replace("'", "''"));
         }
         if (str1.Length != 0)
         {
@@ -972,7 +968,7 @@ public class SqliteProperty : SqliteBase
         while (FieldEnumertor.MoveNext())
         {
             FieldInfo vField = FieldEnumertor.Current;
-            str += string.Format("{0}='{1}',", (object)vField.Name, (object)vField.GetValue((object)_Object).ToString().Replace("'", "''"));
+            str += string.Format("{0}='{1}',", (object)vField.Name, (object)Convert.ToString(vField.GetValue((object)_Object)).Replace("'", "''"));
         }
         if (str.Length != 0)
         {
