@@ -111,7 +111,7 @@ public class DebugLog : SingletonObject<DebugLog> {
 
         if (volume > _TextHeight)
         {
-            _ScrollPos.y = curLogStrngInfo._StartRowPos - _TextHeight;
+            _ScrollPos.y = volume - _TextHeight;
         }
     }
 
