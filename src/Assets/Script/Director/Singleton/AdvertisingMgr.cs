@@ -67,6 +67,11 @@ public class AdvertisingMgr : SingletonObject<AdvertisingMgr>, UnityAdsConnect.I
             }
 
             this.StartCoroutine(onAdvertisingUpdate());
+        } else {
+            if (null != vfInitalize) {
+                vfInitalize.Invoke(false);
+            }
+            vfInitalize = null;
         }
 
         AdColony.Ads.OnConfigurationCompleted -= onConfigurationCompleted;
