@@ -31,7 +31,7 @@ public class AssetsLoader
     // Resources path of a code: the loader's path, else its category, then the code
     string resourcePath(string _path, string _code)
     {
-        string kFolder = !string.IsNullOrEmpty(_path) ? _path : vCategory;
+        string kFolder = !string.IsNullOrEmpty(_path) ? _path : (!string.IsNullOrEmpty(vPath) ? vPath : vCategory);
         return string.IsNullOrEmpty(kFolder) ? _code : kFolder + "/" + _code;
     }
 
