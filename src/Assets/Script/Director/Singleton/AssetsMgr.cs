@@ -689,7 +689,9 @@ public class AssetsMgr : SingletonObject<AssetsMgr>, IUnityBehaviour {
                 }
             }
         } else {
-            _Caller.Invoke(null);
+            if (null != _Caller) {
+                _Caller.Invoke(null);
+            }
         }
     }
 
