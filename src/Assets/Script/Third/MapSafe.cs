@@ -19,9 +19,9 @@ namespace rennotia
         {
             get
             {
-                T[] values = new T[vContain.Values.Count];
-
                 writeEnter();
+
+                T[] values = new T[vContain.Values.Count];
 
                 vContain.Values.CopyTo(values, 0);
 
@@ -63,9 +63,14 @@ namespace rennotia
 
             writeEnter();
 
-            vContain.Add(_Key, _Data);
-
-            writeLeave();
+            try
+            {
+                vContain[_Key] = _Data;
+            }
+            finally
+            {
+                writeLeave();
+            }
 
             return _Data;
         }
