@@ -104,10 +104,13 @@ namespace rennotia
 
         public virtual T frontPop()
         {
-            if (count == 0)
-                return vDefault;
-
             writeEnter();
+
+            if (vContain.Count == 0)
+            {
+                readLeave();
+                return vDefault;
+            }
 
             T vRet = vContain.Dequeue();
 
@@ -118,10 +121,13 @@ namespace rennotia
 
         public virtual T frontPopNotRemove()
         {
-            if (count == 0)
-                return vDefault;
-
             writeEnter();
+
+            if (vContain.Count == 0)
+            {
+                readLeave();
+                return vDefault;
+            }
 
             T vRet = vContain.Peek();
 
