@@ -37,7 +37,7 @@ namespace utillity
             ZipEntry ze;
             while ((ze = zis.GetNextEntry()) != null)
             {
-                if (ze.IsDirectory == false)
+                if (ze.IsDirectory == false && isInsideDir(extractDir, ze.Name))
                 {
                     string strEntreyName = Path.GetFileName(ze.Name);
                     //获取我要解压文件的目录路径，不包括文件名
@@ -95,7 +95,7 @@ namespace utillity
             ZipEntry ze;
             while ((ze = zis.GetNextEntry()) != null)
             {
-                if (ze.IsDirectory == false)
+                if (ze.IsDirectory == false && isInsideDir(extractDir, ze.Name))
                 {
                     string strEntreyName = Path.GetFileName(ze.Name);
                     if (null != _label)
@@ -156,7 +156,7 @@ namespace utillity
             ZipEntry ze;
             while ((ze = zis.GetNextEntry()) != null)
             {
-                if (ze.IsDirectory == false)
+                if (ze.IsDirectory == false && isInsideDir(extractDir, ze.Name))
                 {
                     string strEntreyName = Path.GetFileName(ze.Name);
                     if (null != _label)
@@ -220,7 +220,7 @@ namespace utillity
             ZipEntry ze;
             while ((ze = zis.GetNextEntry()) != null)
             {
-                if (ze.IsDirectory == false)
+                if (ze.IsDirectory == false && isInsideDir(extractDir, ze.Name))
                 {
                     string strEntreyName = Path.GetFileName(ze.Name);
                     //获取我要解压文件的目录路径，不包括文件名
@@ -259,6 +259,13 @@ namespace utillity
             yield break;
         }
 
+
+        private static bool isInsideDir(string _root, string _name)
+        {
+            string root = Path.GetFullPath(_root).TrimEnd(Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar) + Path.DirectorySeparatorChar;
+            string full = Path.GetFullPath(Path.Combine(_root, _name));
+            return full.StartsWith(root, StringComparison.Ordinal);
+        }
 
         public float getProgress()
         {
