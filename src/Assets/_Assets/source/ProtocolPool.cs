@@ -231,7 +231,9 @@ public class ProtocolPool : SingletonObject<ProtocolPool>
 					for (var i = 0; i < _targets.count; ++i) {
 						var _target = _targets.get (i);
 						pushBind (_me, _target);
-						_me.bind (_me, _target);
+						if (isExistConnect (_target) == true) {
+							_me.bind (_me, _target);
+						}
 					}
 				}
 			}
