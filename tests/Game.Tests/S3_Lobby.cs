@@ -51,6 +51,14 @@ public partial class GameSession
         Assert.Equal(15ul, save.cash);
         Assert.True(save.isBuyUnit(2));
         Assert.Equal(2ul, save.selectUnitIdx);
+
+        // an owned unit's toggle chooses it, and the choice is saved
+        tapChild<E_MainGameUI>("vUnitToggles[0]");
+        Assert.Equal(1ul, save.selectUnitIdx);
+        SaveInfomation again = new SaveInfomation();
+        again.init();
+        again.loadFromDatabase(GameDataMgr.instance);
+        Assert.Equal(1ul, again.selectUnitIdx);
     }
 
     [Fact]

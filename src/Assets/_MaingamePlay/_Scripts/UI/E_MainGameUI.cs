@@ -56,7 +56,7 @@ public class E_MainGameUI : Entity, IDataInfomation,ADMobConnect.IADMobEvent,Uni
 			}
 		}
 		//レビュー
-		if (vViewReview > 7 && !E_StageMgr.gStageMgr.isRestart) {
+		if (vViewReview > 7 && !E_StageMgr.gStageMgr.isRestart && !lSaveInfomation.isReviewView) {
 			if (!lSaveInfomation.isReviewView) {
 				onRequestReviewView();
 				vViewReview = 0;
@@ -271,6 +271,12 @@ public class E_MainGameUI : Entity, IDataInfomation,ADMobConnect.IADMobEvent,Uni
 				lIdx = (ulong)iIndex + 1;
 				break;
 			}
+		}
+
+		var lSaveInfomation = SingletonObject<GameDataMgr>.instance.getGameData<SaveInfomation>(define.GameDataType.SaveInfomation);
+		if (0 != lIdx && _toggle.value && lSaveInfomation.selectUnitIdx != lIdx) {
+			lSaveInfomation.selectUnitIdx = lIdx;
+			lSaveInfomation.onSave();
 		}
 
 		//オーディオ再生
