@@ -399,16 +399,20 @@ public class E_GameColliderMgr : Entity {
     void removeRegistryCollider( Entity _entity1 , Entity _entity2 ) {
         rennotia.Map<ulong , Entity> vColliderContain1 = vRegistryColliderEntities.get( _entity1.identity );
         if ( vColliderContain1 != null ) {
-            vColliderContain1.allRemove();
+            vColliderContain1.remove( _entity2.identity );
         }
         rennotia.Map<ulong, Entity> vColliderContain2 = vRegistryColliderEntities.get(_entity2.identity);
         if (vColliderContain2 != null) {
-            vColliderContain2.allRemove();
+            vColliderContain2.remove( _entity1.identity );
         }
-        onPushColliderContain( vColliderContain1 );
-        vRegistryColliderEntities.remove(_entity1.identity);
-        onPushColliderContain( vColliderContain2 );
-        vRegistryColliderEntities.remove(_entity2.identity);
+        if ( vColliderContain1 != null && vColliderContain1.count == 0 ) {
+            onPushColliderContain( vColliderContain1 );
+            vRegistryColliderEntities.remove(_entity1.identity);
+        }
+        if ( vColliderContain2 != null && vColliderContain2.count == 0 ) {
+            onPushColliderContain( vColliderContain2 );
+            vRegistryColliderEntities.remove(_entity2.identity);
+        }
     }
 
 
@@ -420,7 +424,10 @@ public class E_GameColliderMgr : Entity {
         }
         foreach (var kIter in vColliderContainPtr.enumerator) {
             Collider.outCollider( _entity , kIter.Value );
-            Collider.outCollider(kIter.Value , _entity );
+            rennotia.Map<ulong , Entity> vPartnerContain = vRegistryColliderEntities.get( kIter.Key );
+            if ( vPartnerContain != null ) {
+                vPartnerContain.remove( _entity.identity );
+            }
         }        
         onPushColliderContain( vColliderContainPtr );
         vRegistryColliderEntities.remove( _entity.identity );
