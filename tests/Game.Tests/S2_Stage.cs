@@ -118,6 +118,17 @@ public partial class GameSession
     }
 
     [Fact]
+    public void S2_03d_TheInvincibilityItemKeepsTheUnitAliveForItsDuration()
+    {
+        E_Unit unit = find<E_Unit>();
+        float duration = GameDataMgr.instance.getGameData<StaticDataInfomation>(define.GameDataType.StaticDataInfomation).items.get(3).duration;
+        unit.onStartInvincibility(duration);
+        Assert.True(unit.isInvincibility);
+        Assert.True(play(duration - 0.5f, () => unit.isDeath || !unit.isInvincibility) == false);
+        Assert.True(play(1f, () => !unit.isInvincibility));
+    }
+
+    [Fact]
     public void S2_04_TheUnitsDeathOpensTheGameOver()
     {
         Assert.True(play(120f, () => find<E_GameoverUI>() != null));

@@ -1015,7 +1015,7 @@ public class E_Unit : Entity, behavior.IAnimation, E_GameColliderMgr.ICollider, 
     {
         get
         {
-            return E_StageMgr.gStageMgr.isJumpStage;
+            return E_StageMgr.gStageMgr.isJumpStage || (0f < vInvincibility);
         }
     }
 
@@ -1090,6 +1090,13 @@ public class E_Unit : Entity, behavior.IAnimation, E_GameColliderMgr.ICollider, 
     public void onUpdateItems(float _deltaTime)
     {
         vGunTimer.updateTimer(_deltaTime);
+
+        if (0f < vInvincibility)
+        {
+            invincibility -= _deltaTime;
+            if (0f == vInvincibility)
+                onFinishInvincibility();
+        }
     }
 
     public void pushItems(E_StageMgr.Objects _objects)
