@@ -582,7 +582,8 @@ public class E_MissionResultUI : Entity, IDataInfomation, ADMobConnect.IADMobEve
     {
         for(ulong i = 0; i < 3; ++i)
         {
-            vMissionCooltimeTimer[i].updateTimer(global::sFunction.uiTime);
+            if(vMissionCooltimeTimer[i] != null)
+                vMissionCooltimeTimer[i].updateTimer(global::sFunction.uiTime);
         }
     }
 
