@@ -268,7 +268,7 @@ namespace utillity
 			
 			FileInfo _info = new FileInfo(_sourcePath);
 			if (_info != null)
-				_info.CopyTo(_destPath);
+				_info.CopyTo(_destPath, true);
 		}
 
 		public static IEnumerator copyFileWithCoroutine(string _sourcePath, string _destPath) {
