@@ -51,6 +51,7 @@ public class E_NumbericUI : Entity
     void onStart()
     {
         vNumbericText.text = string.Empty;
+        vValue = float.NaN;
     }
     void onFinish()
     {
