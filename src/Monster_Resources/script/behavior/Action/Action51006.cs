@@ -81,6 +81,7 @@ namespace behavior
                 return;
             }
             
+            vIndex++;
             vTimer.onStartTimer(0.1f, BoomEffect);
         }
 
