@@ -58,7 +58,7 @@ namespace behavior
             {
                 Vector3 dir = Vector3.down;
                 Vector3 meDir = vFiring.transform.position;
-                Vector3 targetDir = vUnit.transform.position;
+                Vector3 targetDir = (null != vUnit) ? vUnit.transform.position : meDir;
 
                 meDir.z = 0;
                 targetDir.z = 0;
