@@ -54,7 +54,7 @@ namespace behavior
                 // 몬스터의 위치를 지정하는 방향이다.
                 Vector3 dir = Vector3.down;
                 Vector3 meDir = vFiring.transform.position;
-                Vector3 targetDir = vUnit.transform.position;
+                Vector3 targetDir = (null != vUnit) ? vUnit.transform.position : meDir;
 
                 // 몬스터의 위치를 지정한다.
                 meDir.z = 0;
