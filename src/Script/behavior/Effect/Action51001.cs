@@ -54,8 +54,8 @@ namespace behavior
     {
       for (ulong i = 0; i < 4; i++)
       {
-        vEffect = E_Effect.onCreateEffect(1, fromEntity);
-        vEffect.transform.position = vSquarePosition[i];
+        E_Effect effect = E_Effect.onCreateEffect(1, fromEntity);
+        effect.transform.position = vSquarePosition[i];
       }
 
     }
