@@ -55,6 +55,7 @@ namespace behavior
 			vSignal.resetSignal();
 			vTimer.resetTimer();
 			vfUpdate = null;
+			vSize = 1;
 		}
 
 		void onStartIntensity()
