@@ -38,7 +38,7 @@ namespace behavior
 				Vector3 vUu = this.vUnit.transform.position - this.vMonster.transform.position;
 
 				v.x = vU.x;
-				if( -2 < vUu.y && -2 < vUu.x )
+				if( Mathf.Abs( vUu.y ) < 2 && Mathf.Abs( vUu.x ) < 2 )
 				{
 					this.vMonster.onChangeAniamtion( this.vMonster.currentSkin, "boomready" );
 				}
