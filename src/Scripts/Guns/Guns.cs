@@ -36,9 +36,9 @@ public class Guns : MonoBehaviour
 			if( false == sFunction.isEmpty(vFirings.colors))
 			{
 				string[] vStrColors = Parser.parserFromSplit(vFirings.colors, ":");
-				vColor.r = float.Parse(vStrColors[0]);
-				vColor.g = float.Parse(vStrColors[1]);
-				vColor.b = float.Parse(vStrColors[2]);
+				vColor.r = float.Parse(vStrColors[0], System.Globalization.CultureInfo.InvariantCulture);
+				vColor.g = float.Parse(vStrColors[1], System.Globalization.CultureInfo.InvariantCulture);
+				vColor.b = float.Parse(vStrColors[2], System.Globalization.CultureInfo.InvariantCulture);
 			}
 
 			vSize = vFirings.size;
