@@ -1,6 +1,7 @@
 using UnityEngine;
 using System;
 using System.IO;
+using System.Globalization;
 using System.Collections;
 using System.Collections.Generic;
 using rennotia;
@@ -666,15 +667,15 @@ public class StaticDataInfomation : GameData
 			vMissionGoals.load(ref vDataBase);
             vlinksite.load(ref vDataBase);
 
-            gPointTime              = float.Parse(vConfigs.datas.get(1).value);
-			gPointMonsterKill       = float.Parse(vConfigs.datas.get(2).value);
-			gPointMonsterReturn     = float.Parse(vConfigs.datas.get(3).value);
+            gPointTime              = float.Parse(vConfigs.datas.get(1).value, CultureInfo.InvariantCulture);
+			gPointMonsterKill       = float.Parse(vConfigs.datas.get(2).value, CultureInfo.InvariantCulture);
+			gPointMonsterReturn     = float.Parse(vConfigs.datas.get(3).value, CultureInfo.InvariantCulture);
             gFreeUnit               = ulong.Parse(vConfigs.datas.get(4).value);
             gFreeGold               = ulong.Parse(vConfigs.datas.get(5).value);
             gLevelUpGold            = ulong.Parse(vConfigs.datas.get(6).value);
-            gGetInGameGold          = float.Parse(vConfigs.datas.get(7).value);
-            gMonsterHpPer           = float.Parse(vConfigs.datas.get(8).value);
-            gMonsterHpPerAfter      = float.Parse(vConfigs.datas.get(9).value);
+            gGetInGameGold          = float.Parse(vConfigs.datas.get(7).value, CultureInfo.InvariantCulture);
+            gMonsterHpPer           = float.Parse(vConfigs.datas.get(8).value, CultureInfo.InvariantCulture);
+            gMonsterHpPerAfter      = float.Parse(vConfigs.datas.get(9).value, CultureInfo.InvariantCulture);
             gHighGold               = ulong.Parse(vConfigs.datas.get(10).value);
             gMiddleGold             = ulong.Parse(vConfigs.datas.get(11).value);
 			gLowGold                = ulong.Parse(vConfigs.datas.get(12).value);
@@ -687,11 +688,11 @@ public class StaticDataInfomation : GameData
 			gBasicsTicket           = ulong.Parse(vConfigs.datas.get(17).value);
 			gTicketCooltime         = ulong.Parse(vConfigs.datas.get(18).value);
 			
-            gHomingDefalutCooltime  = float.Parse(vConfigs.datas.get(19).value);
-            gHomingCooltimePer      = float.Parse(vConfigs.datas.get(20).value);
+            gHomingDefalutCooltime  = float.Parse(vConfigs.datas.get(19).value, CultureInfo.InvariantCulture);
+            gHomingCooltimePer      = float.Parse(vConfigs.datas.get(20).value, CultureInfo.InvariantCulture);
             
-            gShotGunDefalutCooltime = float.Parse(vConfigs.datas.get(21).value);
-            gShotGunCooltimePer     = float.Parse(vConfigs.datas.get(22).value);
+            gShotGunDefalutCooltime = float.Parse(vConfigs.datas.get(21).value, CultureInfo.InvariantCulture);
+            gShotGunCooltimePer     = float.Parse(vConfigs.datas.get(22).value, CultureInfo.InvariantCulture);
 
             SingletonObject<GameDataMgr>.instance.loadFromDatabase();
         }

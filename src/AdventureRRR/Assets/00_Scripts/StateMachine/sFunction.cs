@@ -490,9 +490,9 @@ namespace behavior
 			}
 
 			var tReturn = Vector3.zero;
-			tReturn.x = float.Parse(tParserList[0]);
-			tReturn.y = float.Parse(tParserList[1]);
-			tReturn.z = float.Parse(tParserList[2]);
+			tReturn.x = float.Parse(tParserList[0], System.Globalization.CultureInfo.InvariantCulture);
+			tReturn.y = float.Parse(tParserList[1], System.Globalization.CultureInfo.InvariantCulture);
+			tReturn.z = float.Parse(tParserList[2], System.Globalization.CultureInfo.InvariantCulture);
 
 			return tReturn;
 		}
@@ -512,8 +512,8 @@ namespace behavior
 			}
 			
 			var tReturn = Vector2.zero;
-			tReturn.x = float.Parse(tParserList[0]);
-			tReturn.y = float.Parse(tParserList[1]);
+			tReturn.x = float.Parse(tParserList[0], System.Globalization.CultureInfo.InvariantCulture);
+			tReturn.y = float.Parse(tParserList[1], System.Globalization.CultureInfo.InvariantCulture);
 
 			return tReturn;
 		}

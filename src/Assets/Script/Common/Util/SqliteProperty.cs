@@ -1331,17 +1331,17 @@ public class SqliteProperty : SqliteBase
         }
         else if (fieldType.Equals(typeof(float)))
         {
-            float num2 = float.Parse(_Value);
+            float num2 = float.Parse(_Value, System.Globalization.CultureInfo.InvariantCulture);
             _Field.SetValue((object)_Object, (object)num2);
         }
         else if (fieldType.Equals(typeof(double)))
         {
-            double num2 = double.Parse(_Value);
+            double num2 = double.Parse(_Value, System.Globalization.CultureInfo.InvariantCulture);
             _Field.SetValue((object)_Object, (object)num2);
         }
         else if (fieldType.Equals(typeof(float)))
         {
-            float num2 = float.Parse(_Value);
+            float num2 = float.Parse(_Value, System.Globalization.CultureInfo.InvariantCulture);
             _Field.SetValue((object)_Object, (object)num2);
         }
         else if (fieldType.Equals(typeof(short)))
