@@ -94,6 +94,19 @@ public partial class GameSession
         Assert.True(save.admissionticket > tickets);        // the cooldown passed: the ticket is back
         tap<E_BossModeUI>("onPressedExit");
         PlayerLoop.run(0.5f);
+
+        // away for two and a half periods: the three tickets of that time, each once, over the next openings
+        save.ticketcount = 7;
+        save.admissionticket = 0;
+        (save.getCooltimeItem(ticketCooltime.idx) ?? save.pushCooltimeItem(ticketCooltime)).cooltimeEnd = DateTime.UtcNow.AddSeconds(-2.5 * ticketCooltime.coolTime);
+        for (int i = 0; i < 3; i++)
+        {
+            openBossMode();
+            tap<E_BossModeUI>("onPressedExit");
+            PlayerLoop.run(0.5f);
+        }
+        Assert.Equal(3ul, save.admissionticket);
+        save.ticketcount = 0;
     }
 
     [Fact]

@@ -177,6 +177,7 @@ public class E_BossModeUI : Entity, IDataInfomation, ADMobConnect.IADMobEvent, U
         }
         else
         {
+            vAvailablebutton.gameObject.GetComponent<BoxCollider2D>().enabled = true;
             if(isAvailableTicketCooltime() == true)
             {
                 if(vMaxticket > vSaveInfomation.admissionticket)
@@ -197,6 +198,7 @@ public class E_BossModeUI : Entity, IDataInfomation, ADMobConnect.IADMobEvent, U
                     int totalTime = Mathf.FloorToInt((float)vTime.TotalSeconds);
                     int gapTime = Mathf.FloorToInt(vCooltimeItem.coolTime);
                     int count = totalTime / gapTime;
+                    vCooltimeEnd += TimeSpan.FromSeconds(Mathf.Max(count - 1, 0) * vCooltimeItem.coolTime);
 
                     if (count <= 0)
                     {
