@@ -57,7 +57,10 @@ namespace GoogleMobileAds.Api
         public static int shownCount { get; private set; }
         private bool vLoaded;
         public event EventHandler<EventArgs> OnAdLoaded;
+        public event EventHandler<AdFailedToLoadEventArgs> OnAdFailedToLoad;
+        public event EventHandler<EventArgs> OnAdOpening;
         public event EventHandler<EventArgs> OnAdClosed;
+        public event EventHandler<EventArgs> OnAdLeavingApplication;
         public InterstitialAd(string adUnitId) { }
         public void LoadAd(AdRequest request) { vLoaded = true; if (OnAdLoaded != null) OnAdLoaded(this, EventArgs.Empty); }
         public bool IsLoaded() { return vLoaded; }
@@ -67,6 +70,7 @@ namespace GoogleMobileAds.Api
             vLoaded = false;
             shownCount++;
             Debug.Log("AdMob interstitial shown");
+            if (OnAdOpening != null) OnAdOpening(this, EventArgs.Empty);
             PlayerLoop.post(() => { if (OnAdClosed != null) OnAdClosed(this, EventArgs.Empty); });
         }
         public void Destroy() { vLoaded = false; }

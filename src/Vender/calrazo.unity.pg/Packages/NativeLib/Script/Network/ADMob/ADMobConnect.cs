@@ -86,8 +86,11 @@ public class ADMobConnect
         }
 
         EventActionMgr.eventPush(EventAction.createCoroutine(onShow(vCacheAdvertising = loAdvertising), null));
-        vAdvertisings.remove(_productID);
-        onLoadAdMobInterstitial(_productID);
+        if (loAdvertising is Interstitial)
+        {
+            vAdvertisings.remove(_productID);
+            onLoadAdMobInterstitial(_productID);
+        }
 
         return true;
     }
@@ -100,7 +103,7 @@ public class ADMobConnect
             {
                 break;
             }
-            if(false == _advertising.isLoadDone)
+            while(false == _advertising.isLoadDone)
             {
                 yield return null;
             }
@@ -455,6 +458,11 @@ public class ADMobConnect
             base.onLoad(_productID);
 
             InterstitialAd lo = new InterstitialAd(vProductID);
+            lo.OnAdLoaded += onAdLoaded;
+            lo.OnAdFailedToLoad += onAdFailedToLoad;
+            lo.OnAdOpening += onAdOpening;
+            lo.OnAdClosed += onAdClosed;
+            lo.OnAdLeavingApplication += onAdLeavingApplication;
          
             AdRequest loAdRequest = new AdRequest.Builder().
                 Build();
@@ -532,17 +540,28 @@ public class ADMobConnect
             {
                 if (vAdRequest != null)
                 {
-                    return false;
+                    return true;
                 }
 
-                return null == vAdRequest;
+                return false;
             }
         }
 
 
         public void onLoadAdMobVideo()
         {            
+            if (null != vRewardBasedVideoAd)
+            {
+                return;
+            }
             vRewardBasedVideoAd = RewardBasedVideoAd.Instance;
+            vRewardBasedVideoAd.OnAdLoaded += onAdLoaded;
+            vRewardBasedVideoAd.OnAdFailedToLoad += onAdFailedToLoad;
+            vRewardBasedVideoAd.OnAdOpening += onAdOpening;
+            vRewardBasedVideoAd.OnAdStarted += onAdStarted;
+            vRewardBasedVideoAd.OnAdRewarded += onAdRewarded;
+            vRewardBasedVideoAd.OnAdClosed += onAdClosed;
+            vRewardBasedVideoAd.OnAdLeavingApplication += onAdLeavingApplication;
         }
 
         protected override void onLoad(string _productID)
