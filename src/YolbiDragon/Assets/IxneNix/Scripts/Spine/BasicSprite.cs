@@ -194,7 +194,7 @@ public class BasicSprite : MonoBehaviour
 		vOriginTexture2D = vOriginSprite.texture;
 		vTextureRect = vSpriteRenderer.sprite.textureRect;
         Bounds OriginBounds = vOriginSprite.bounds;
-        vCenter.x = (OriginBounds.center.x) / (vTextureRect.width * 0.01f) + 0.5f;
+        vCenter.x = 0.5f - (OriginBounds.center.x) / (vTextureRect.width * 0.01f);
         vCenter.y = 0.5f - (OriginBounds.center.y) / (vTextureRect.height * 0.01f);
 	}
 
