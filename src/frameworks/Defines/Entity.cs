@@ -138,7 +138,7 @@ public class Entity : IdentityObject, IUnityBehaviour, ITouchedfromNGUI, IFuncti
     }
     public static int removeDepthSort()
     {
-        return --gDepthSort;
+        return gDepthSort;
     }
 
     public bool p_isLockTransform { get { return visLockTransform; } set { visLockTransform = value; } }
