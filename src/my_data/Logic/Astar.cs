@@ -123,7 +123,7 @@ namespace astar
 				return; 
 			}
 			
-			vG = Mathf.Abs( _StartX-vIndexX ) * gASATR_COST_X + Mathf.Abs( _StartY-vIndexY )  * gASATR_COST_Y;
+			vG = parent.g + Mathf.Abs( parent.indexX-vIndexX ) * gASATR_COST_X + Mathf.Abs( parent.indexY-vIndexY )  * gASATR_COST_Y;
 			vH = Mathf.Abs( _DestX-vIndexX ) * gASATR_COST_X + Mathf.Abs( _DestY-vIndexY ) * gASATR_COST_Y;
 		}
 	}
@@ -323,6 +323,10 @@ namespace astar
 		public AstarCellMgr( int _StartIndexX, int _StartIndexY
 		,								 int _DestIndexX, int _DestIndexY )
 		{
+			vStartIndexX = _StartIndexX;
+			vStartIndexY = _StartIndexY;
+			vDestIndexX = _DestIndexX;
+			vDestIndexY = _DestIndexY;
 			initAtar();
 		}
 		
