@@ -82,7 +82,7 @@ public class UtilityTests
     // a 5x5 grid with a U-shaped wall open to the left; the start is at a corner, the goal right of the U
     class WalledGrid : Astar4CellMgr
     {
-        public WalledGrid() : base(0, 0, 4, 2) { startIndexX = 0; startIndexY = 0; destIndexX = 4; destIndexY = 2; }
+        public WalledGrid() : base(0, 0, 4, 2) { }
         public override bool compareCell(int x, int y)
         {
             if (x < 0 || y < 0 || x > 4 || y > 4) return false;
