@@ -88,10 +88,9 @@ static class Program
             List<GameObject> next = new List<GameObject>();
             foreach (GameObject go in found)
             {
-                int seen = 0;
                 IEnumerable<GameObject> candidates = s == 0 ? new[] { go } : children(go);
                 foreach (GameObject c in candidates)
-                    if (c.activeInHierarchy && (c.name == step[0] || c.name == step[0] + "(Clone)") && (s == 0 ? step.Length == 1 || nthOf(c.transform) == nth : ++seen == nth)) next.Add(c);
+                    if (c.activeInHierarchy && (c.name == step[0] || c.name == step[0] + "(Clone)") && ((s == 0 && step.Length == 1) || nthOf(c.transform) == nth)) next.Add(c);
             }
             found = next;
         }

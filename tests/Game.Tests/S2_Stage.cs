@@ -124,7 +124,7 @@ public partial class GameSession
         float duration = GameDataMgr.instance.getGameData<StaticDataInfomation>(define.GameDataType.StaticDataInfomation).items.get(3).duration;
         unit.onStartInvincibility(duration);
         Assert.True(unit.isInvincibility);
-        Assert.True(play(duration - 0.5f, () => unit.isDeath || !unit.isInvincibility) == false);
+        Assert.False(play(duration - 0.5f, () => unit.isDeath || !unit.isInvincibility));
         Assert.True(play(1f, () => !unit.isInvincibility));
     }
 
