@@ -35,6 +35,7 @@ public partial class GameSession
         Assert.Equal(4, data.units.count);
         Assert.Equal("OK", global.sFunction.onLabelLoadText(26));
         Assert.Equal(3ul, StaticDataInfomation.gBasicsTicket);
+        Assert.Equal(new Vector2(0.3f, 0.4f), behavior.sFunction.toVector2("0.3:0.4"));   // a collider size written as x:y
     }
 
     [Fact]

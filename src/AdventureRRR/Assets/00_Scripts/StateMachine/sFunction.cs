@@ -506,7 +506,7 @@ namespace behavior
 				return @global.sValue.gEmptyVector3;
 			
 			var tParserList = utillity.Parser.parserFromSplit(_value, ":");
-			if(null == tParserList || 3 != tParserList.Length)
+			if(null == tParserList || 2 > tParserList.Length)
 			{
 				return @global.sValue.gEmptyVector3;
 			}
